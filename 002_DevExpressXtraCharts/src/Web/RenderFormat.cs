@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts.Web {
+    public enum RenderFormat { Png, Svg }
+}

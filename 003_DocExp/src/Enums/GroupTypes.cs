@@ -1,0 +1,10 @@
+namespace DocExp.Enums
+{
+    public enum GroupTypes
+    {
+        Drive = 1,
+        Folder = 2,
+        FolderUp = 4,
+        File = 8
+    }
+}

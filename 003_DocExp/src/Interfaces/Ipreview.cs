@@ -1,0 +1,7 @@
+namespace DocExp.Interfaces
+{
+   public interface IPreview
+    {
+        void Preview(string path);
+    }
+}

@@ -1,0 +1,124 @@
+using System;
+using System.Windows.Forms;
+using DocExp.Enums;
+using System.ComponentModel;
+using System.Drawing;
+
+namespace DocExp.PreviewControls
+{
+    public class FilePreview : Component
+    {
+        string _filePath;
+        GroupTypes _groupTypes;
+
+        public FilePreview()
+        {
+            this.GroupType = GroupTypes.File;
+        }
+
+        public FilePreview(IContainer container)
+        {
+            container.Add(this);
+        }
+
+        public String FilePath
+        {
+            get
+            {
+                return this._filePath;
+            }
+            set
+            {
+                this._filePath = value;
+            }
+        }
+
+        public GroupTypes GroupType
+        {
+            get
+            {
+                return this._groupTypes;
+            }
+            set
+            {
+                this._groupTypes = value;
+            }
+        }
+
+        private Control NoPreview()
+        {
+            return new Label() { Text = "Preview not Available", BackColor = Color.Transparent };
+        }
+
+        public void Preview(Control targetControl)
+        {
+          FileTypes _fileType = FileType.GetFileType(this._filePath);
+
+           switch (GroupType)
+            {
+                case GroupTypes.Drive: 
+                    targetControl.Controls.Add(NoPreview());
+                    break;
+                case GroupTypes.Folder: 
+                    targetControl.Controls.Add(NoPreview());
+                    break;
+                case GroupTypes.FolderUp: 
+                    targetControl.Controls.Add(NoPreview());
+                    break;
+               case GroupTypes.File:
+                    Type previewType = this.GetType();
+                    switch (_fileType)
+                    {
+                        case (FileTypes.msWord):
+                            WordPreview wPrev = new WordPreview();
+                            previewType = wPrev.GetType();
+                            break;
+                        case (FileTypes.msExcel):
+                            ExcelPreview ePrev = new ExcelPreview();
+                            previewType = ePrev.GetType();
+                            break;
+                        case (FileTypes.msPpt):
+                            PowerPointPreview pptPrev = new PowerPointPreview();
+                            previewType = pptPrev.GetType();
+                            break;
+                        case (FileTypes.html):
+                            HtmlPreview htmlPrev = new HtmlPreview();
+                            previewType = htmlPrev.GetType();
+                            break;
+                        case (FileTypes.image):
+                            ImagePreview imgPrev = new ImagePreview();
+                            previewType = imgPrev.GetType();
+                            break;
+                        case (FileTypes.text):
+                            TextPreview txtPrev = new TextPreview();
+                            previewType = txtPrev.GetType();
+
+                            txtPrev.Preview(this._filePath);
+                            break;
+                        case (FileTypes.other):
+                            TextPreview defPrev = new TextPreview();
+                            previewType = defPrev.GetType();
+                            break;
+                    }
+
+                    var obj = (DocExp.Interfaces.IPreview)Activator.CreateInstance(previewType);
+                    targetControl.Controls.Add((Control)obj);
+                    targetControl.Controls[targetControl.Controls.Count - 1].Dock = DockStyle.Fill;
+
+                    try
+                    {
+                        obj.Preview(this._filePath);
+                    }
+                    catch (Exception ex)
+                    {
+                        targetControl.Controls.Add(NoPreview());
+                        throw ex;
+                    }
+                    break;
+            }
+
+        }
+
+    }
+
+}

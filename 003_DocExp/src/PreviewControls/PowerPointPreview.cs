@@ -1,0 +1,59 @@
+using System;
+using System.Runtime.InteropServices;
+using Microsoft.Office.Interop.PowerPoint;
+using System.Reflection;
+using System.Windows.Forms;
+using DocExp.Interfaces;
+using System.Threading;
+using System.Globalization;
+
+namespace DocExp.PreviewControls
+{
+    public class PowerPointPreview : WebBrowser, DocExp.Interfaces.IPreview
+    {
+        public void Preview(string path)
+        {
+            Guid g = Guid.NewGuid();
+
+            ConvertDocument(g, path);
+                    this.Url = new Uri(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + g.ToString() + ".html");
+        }
+
+        private void ConvertDocument(Guid g, string fileName)
+        {
+            // 1. Create all the needed paramters for the DLL
+            var missing = Missing.Value;
+
+            var tmpPath = string.Empty;
+
+           ApplicationClass pptApplication = null;
+
+           CultureInfo savedCulture = Thread.CurrentThread.CurrentCulture;
+
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+
+                // 2. Creates the PowerPoint Application and the related the Presentation document
+                pptApplication = new ApplicationClass();
+                Presentation doc = pptApplication.Presentations.Open(fileName, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse);
+
+                // 3. saves as the HTML file
+                tmpPath = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + g.ToString() + ".html";
+                doc.SaveAs(tmpPath, Microsoft.Office.Interop.PowerPoint.PpSaveAsFileType.ppSaveAsHTML, Microsoft.Office.Core.MsoTriState.msoFalse);
+            }
+            finally
+            {
+                // 4. Quit PowerPoint
+                if (pptApplication != null)
+                {
+                    pptApplication.Quit();
+                }
+
+                Thread.CurrentThread.CurrentCulture = savedCulture;
+            }
+        }
+
+    }
+
+}
