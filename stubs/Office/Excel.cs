@@ -9,7 +9,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public class ApplicationClass
     {
-        readonly OfficeConverter converter = new OfficeConverter();
+        readonly OfficeConverter converter = new OfficeConverter("HTML (StarCalc)");
 
         public ApplicationClass() { Workbooks = new Workbooks(converter); }
 

@@ -12,6 +12,10 @@ namespace Microsoft.Office.Core
     public class OfficeConverter
     {
         readonly string profile = Path.Combine(Path.GetTempPath(), "office-stub-" + Guid.NewGuid().ToString("N"));
+        readonly string htmlFilter;
+
+        /// <param name="htmlFilter">LibreOffice's HTML export filter of the application's document kind.</param>
+        public OfficeConverter(string htmlFilter) { this.htmlFilter = htmlFilter; }
 
         public string OpenedFile { get; private set; }
 
@@ -29,8 +33,8 @@ namespace Microsoft.Office.Core
             string outDir = Path.Combine(profile, "out");
             Directory.CreateDirectory(outDir);
             var info = new ProcessStartInfo("soffice",
-                string.Format("-env:UserInstallation=\"{0}\" --headless --convert-to html --outdir \"{1}\" \"{2}\"",
-                    new Uri(Path.Combine(profile, "user")).AbsoluteUri, outDir, OpenedFile))
+                string.Format("-env:UserInstallation=\"{0}\" --headless --convert-to \"html:{3}\" --outdir \"{1}\" \"{2}\"",
+                    new Uri(Path.Combine(profile, "user")).AbsoluteUri, outDir, OpenedFile, htmlFilter))
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             string errors;
             using (Process process = Process.Start(info))

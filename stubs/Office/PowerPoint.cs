@@ -7,7 +7,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class ApplicationClass
     {
-        readonly OfficeConverter converter = new OfficeConverter();
+        readonly OfficeConverter converter = new OfficeConverter("impress_html_Export");
 
         public ApplicationClass() { Presentations = new Presentations(converter); }
 

@@ -7,7 +7,7 @@ namespace Microsoft.Office.Interop.Word
 
     public class ApplicationClass
     {
-        readonly OfficeConverter converter = new OfficeConverter();
+        readonly OfficeConverter converter = new OfficeConverter("HTML (StarWriter)");
 
         public ApplicationClass() { Documents = new Documents(converter); }
 

@@ -16,7 +16,7 @@ namespace DocExp.PreviewControls
             Guid g = Guid.NewGuid();
 
             ConvertDocument(g, path);
-                    this.Url = new Uri(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + g.ToString() + ".html");
+                    this.Url = new Uri(System.IO.Path.GetFullPath(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + g.ToString() + ".html"));
         }
 
         private void ConvertDocument(Guid g, string fileName)
