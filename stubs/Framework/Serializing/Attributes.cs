@@ -12,20 +12,18 @@ namespace DevExpress.Utils.Serializing {
 	}
 	/// <summary>
 	/// Visible: a plain value. Content: an object whose own marked properties nest under its name. Collection: a list
-	/// whose elements nest as "Item0", "Item1"... UseCreateItem: on load, the owner creates the value.
+	/// whose elements nest as "Item0", "Item1"... On load an owner that implements IXtraSupportCreateContentPropertyValue
+	/// is asked for the value of each Content property, whether or not useCreateItem is given.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class XtraSerializablePropertyAttribute : Attribute {
 		readonly XtraSerializationVisibility visibility;
-		readonly bool useCreateItem;
 		public XtraSerializablePropertyAttribute() : this(XtraSerializationVisibility.Visible) { }
 		public XtraSerializablePropertyAttribute(XtraSerializationVisibility visibility) : this(visibility, false) { }
 		public XtraSerializablePropertyAttribute(XtraSerializationVisibility visibility, bool useCreateItem) {
 			this.visibility = visibility;
-			this.useCreateItem = useCreateItem;
 		}
 		public XtraSerializationVisibility Visibility { get { return visibility; } }
-		public bool UseCreateItem { get { return useCreateItem; } }
 	}
 	[AttributeUsage(AttributeTargets.Class)]
 	public class SerializationContextAttribute : Attribute {

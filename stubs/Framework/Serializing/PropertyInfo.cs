@@ -80,6 +80,9 @@ namespace DevExpress.Utils.Serializing.Helpers {
 		IOneTypeObjectConverter FindConverter(Type type) {
 			return converters.Find(c => c.Type.IsAssignableFrom(type));
 		}
+		internal bool CanConvertFromString(Type type) {
+			return FindConverter(type) != null || type == typeof(string) || TypeDescriptor.GetConverter(type).CanConvertFrom(typeof(string));
+		}
 		public string ObjectToString(object obj) {
 			if(obj == null || obj is string)
 				return (string)obj;

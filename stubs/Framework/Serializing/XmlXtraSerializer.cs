@@ -44,12 +44,12 @@ namespace DevExpress.Utils.Serializing {
 			SerializeLevelCore(tw, props);
 		}
 		/// <summary>
-		/// Non-null plain values become attributes (a value of a property declared as object is preceded by
+		/// Non-null plain values that can be read back become attributes (a value of a property declared as object is preceded by
 		/// "&lt;name&gt;_type" holding its type), then keys become child elements.
 		/// </summary>
 		protected virtual void SerializeLevelCore(XmlWriter tw, IXtraPropertyCollection props) {
 			foreach(XtraPropertyInfo info in props) {
-				if(info.IsKey || info.Value == null)
+				if(info.IsKey || info.Value == null || !ObjectConverterImplementation.Default.CanConvertFromString(info.Value.GetType()))
 					continue;
 				if(info.PropertyType == typeof(object))
 					tw.WriteAttributeString(info.Name + typeSuffix, info.Value.GetType().FullName);
@@ -74,12 +74,11 @@ namespace DevExpress.Utils.Serializing {
 			return Convert.ToString(val, CultureInfo.InvariantCulture) ?? string.Empty;
 		}
 		/// <summary>
-		/// Refuses DTDs and doesn't close the stream.
+		/// Refuses DTDs, keeps whitespace nodes and doesn't close the stream.
 		/// </summary>
 		protected XmlReader CreateReader(Stream stream) {
 			XmlReaderSettings settings = new XmlReaderSettings();
 			settings.DtdProcessing = DtdProcessing.Prohibit;
-			settings.IgnoreWhitespace = true;
 			return XmlReader.Create(stream, settings);
 		}
 		/// <summary>

@@ -133,7 +133,7 @@ namespace DevExpress.Utils.Serializing {
 				if(attr == null)
 					continue;
 				if(attr.Visibility == XtraSerializationVisibility.Content)
-					DeserializeContent(obj, p, attr, info);
+					DeserializeContent(obj, p, info);
 				else if(attr.Visibility == XtraSerializationVisibility.Collection)
 					DeserializeCollection(obj, p, info);
 				else if(p.GetSetMethod() != null) {
@@ -146,12 +146,12 @@ namespace DevExpress.Utils.Serializing {
 			}
 		}
 		/// <summary>
-		/// A value the owner creates replaces the current one: it is handed over through AfterDeserialize, or set
+		/// The owner may create the value (its Create gives null to keep the current one); a created value replaces the current one: it is handed over through AfterDeserialize, or set
 		/// through the property's setter when the owner has no such callback.
 		/// </summary>
-		static void DeserializeContent(object obj, PropertyInfo p, XtraSerializablePropertyAttribute attr, XtraPropertyInfo info) {
+		static void DeserializeContent(object obj, PropertyInfo p, XtraPropertyInfo info) {
 			IXtraSupportCreateContentPropertyValue creator = obj as IXtraSupportCreateContentPropertyValue;
-			object value = attr.UseCreateItem && creator != null ? creator.Create(new XtraItemEventArgs(info)) : null;
+			object value = creator != null ? creator.Create(new XtraItemEventArgs(info)) : null;
 			bool created = value != null;
 			if(!created)
 				value = p.GetValue(obj, null);
