@@ -164,27 +164,26 @@ namespace DevExpress.Utils.Serializing {
 		}
 		/// <summary>
 		/// Empties the collection, then creates each element (through the owner, else as the type named by
-		/// TypeNameSerializable or the element type), loads it and adds it (through the owner, else to the collection).
+		/// TypeNameSerializable in the owner's or the element type's namespace, else as the element type), loads it and adds it (through the owner, else to the collection).
 		/// </summary>
 		static void DeserializeCollection(object obj, PropertyInfo p, XtraPropertyInfo info) {
 			object collection = p.GetValue(obj, null);
 			if(collection == null)
 				return;
-			Type elementType = typeof(object);
 			Type collectionType = typeof(IList);
 			foreach(Type type in collection.GetType().GetInterfaces()) {
-				if(type.IsGenericType && type.GetGenericTypeDefinition() == typeof(ICollection<>)) {
+				if(type.IsGenericType && type.GetGenericTypeDefinition() == typeof(ICollection<>))
 					collectionType = type;
-					elementType = type.GetGenericArguments()[0];
-				}
 			}
+			Type elementType = collectionType.IsGenericType ? collectionType.GetGenericArguments()[0] : collection.GetType().GetProperty("Item", new Type[] { typeof(int) }).PropertyType;
 			collectionType.GetMethod("Clear").Invoke(collection, null);
 			IXtraSupportDeserializeCollectionItem owner = obj as IXtraSupportDeserializeCollectionItem;
 			foreach(XtraPropertyInfo itemInfo in info.ChildProperties) {
 				XtraItemEventArgs e = new XtraItemEventArgs(itemInfo);
 				object item = owner != null ? owner.CreateCollectionItem(p.Name, e) : null;
 				if(item == null)
-					item = XtraSerializingUtils.GetContentPropertyInstance(e, elementType.Assembly, elementType.Namespace + ".") ?? Activator.CreateInstance(elementType, true);
+					item = XtraSerializingUtils.GetContentPropertyInstance(e, obj.GetType().Assembly, obj.GetType().Namespace + ".") ??
+						XtraSerializingUtils.GetContentPropertyInstance(e, elementType.Assembly, elementType.Namespace + ".") ?? Activator.CreateInstance(elementType, true);
 				DeserializeProperties(item, itemInfo.ChildProperties);
 				itemInfo.Value = item;
 				if(owner != null)
