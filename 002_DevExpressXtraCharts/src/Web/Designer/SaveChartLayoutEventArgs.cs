@@ -1,0 +1,6 @@
+using System;
+
+namespace DevExpress.XtraCharts.Web.Designer {
+    public class SaveChartLayoutEventArgs : EventArgs {
+    }
+}
