@@ -143,7 +143,7 @@ namespace DevExpress.XtraTreeMap.Native {
 				Type treeMapDataAdapterType = treeMap.DataAdapter.GetType();
 				if (dataAdapterType != treeMapDataAdapterType)
 					DataAdapter = (SunburstDataAdapterBase)Activator.CreateInstance(treeMapDataAdapterType);
-				((TreeMapElement)DataAdapter).Assign(treeMap.DataAdapter as TreeMapElement);
+				((SunburstElement)DataAdapter).Assign(treeMap.DataAdapter as SunburstElement);
 			}
 		}
 		void AssignColorizer(InnerSunburst treeMap) {
@@ -152,7 +152,7 @@ namespace DevExpress.XtraTreeMap.Native {
 				Type treeMapColorizerType = treeMap.Colorizer.GetType();
 				if (colorizerType != treeMapColorizerType)
 					Colorizer = (ISunburstColorizer)Activator.CreateInstance(treeMapColorizerType);
-				((TreeMapElement)Colorizer).Assign(treeMap.Colorizer as TreeMapElement);
+				((SunburstElement)Colorizer).Assign(treeMap.Colorizer as SunburstElement);
 			}
 		}
 
