@@ -49,9 +49,6 @@ namespace DevExpress.XtraTreeMap {
 		}
 	}
 	public class TreeMapItemGroupInfo {
-		TreeMapItemGroupInfo() {
-			throw Pending.Colorizers();
-		}
 	}
 	public abstract class SunburstColorizerBase : SunburstElement {
 		public bool CanColorizeItems { get { throw Pending.Colorizers(); } }

@@ -121,11 +121,14 @@ namespace DevExpress.XtraTreeMap.Native {
 		public void RemoveAt(int index) {
 			T item = items[index];
 			items.RemoveAt(index);
+			item.Owner = null;
 			RaiseChanged(CollectionChangedAction.Remove, item);
 		}
 		public void Clear() {
 			if(items.Count == 0)
 				return;
+			foreach(T item in items)
+				item.Owner = null;
 			items.Clear();
 			RaiseChanged(CollectionChangedAction.Clear, default(T));
 		}
