@@ -49,6 +49,9 @@ namespace DevExpress.XtraCharts {
 		public Color Color { get; set; }
 		[XtraSerializableProperty]
 		public string ToolTipPointPattern { get; set; }
+		public virtual bool IsCompatible(SeriesViewBase view) {
+			return GetType() == view.GetType() || (this is IXYSeriesView && view is IXYSeriesView);
+		}
 	}
 	public class LineSeriesView : SeriesViewBase, IXYSeriesView {
 		[XtraSerializableProperty]
@@ -117,7 +120,7 @@ namespace DevExpress.XtraCharts {
 			return IsNumber(argument) ? Convert.ToDouble(argument, CultureInfo.InvariantCulture) : index;
 		}
 	}
-	public class Series : ChartElement {
+	public class Series : ChartElement, IXtraSupportCreateContentPropertyValue {
 		SeriesViewBase view;
 		[XtraSerializableProperty]
 		public string Name { get; set; }
@@ -163,6 +166,9 @@ namespace DevExpress.XtraCharts {
 				object argument = Points[0].Argument;
 				return argument is DateTime ? ScaleType.DateTime : SeriesPoint.IsNumber(argument) ? ScaleType.Numerical : ScaleType.Qualitative;
 			}
+		}
+		object IXtraSupportCreateContentPropertyValue.Create(XtraItemEventArgs e) {
+			return XtraSerializingUtils.GetContentPropertyInstance(e, typeof(SeriesViewBase).Assembly, typeof(SeriesViewBase).Namespace + ".");
 		}
 		public List<RefinedPoint> GetRefinedPoints() {
 			List<RefinedPoint> points = new List<RefinedPoint>();
