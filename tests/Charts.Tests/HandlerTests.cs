@@ -35,7 +35,9 @@ namespace Charts.Tests {
 			line.Indicators.Add(new TrendLine { Name = "T" });
 			control.Chart.Series.Add(line);
 			control.Chart.Series.Add(new Series("Line 2", new LineSeriesView()));
-			control.Chart.Series.Add(new Series("Pie", new PieSeriesView()));
+			Series pie = new Series("Pie", new PieSeriesView());
+			pie.Points.Add(new SeriesPoint("A", 1.0));
+			control.Chart.Series.Add(pie);
 			control.Chart.Titles.Add(new DockableTitle { Text = "a \"quoted\" title" });
 			return control;
 		}

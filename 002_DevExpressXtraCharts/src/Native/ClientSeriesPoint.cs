@@ -91,7 +91,7 @@ namespace DevExpress.XtraCharts.Native {
 				double totalValue = GetTotalValue();
 				if (!double.IsNaN(totalValue))
 					SerializeProperty(builder, "tv", totalValue, false);
-				string actualPattern = CrosshairPaneInfo.GetActualPattern(xySeriesView.CrosshairLabelPattern, xySeriesView.CrosshairConverter);
+				string actualPattern = xySeriesView == null ? null : CrosshairPaneInfo.GetActualPattern(xySeriesView.CrosshairLabelPattern, xySeriesView.CrosshairConverter);
 				if (!string.IsNullOrEmpty(actualPattern) && point != null) {
 					var additionalValues = new List<object>();
 					var names = new HashSet<string>();
