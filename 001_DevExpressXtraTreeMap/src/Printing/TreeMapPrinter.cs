@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
@@ -6,38 +8,82 @@ using DevExpress.XtraTreeMap.Native;
 
 namespace DevExpress.XtraTreeMap.Printing {
 	public class PrintOptions {
+		PrintSizeMode sizeMode = PrintSizeMode.Normal;
+		public PrintSizeMode SizeMode {
+			get { return sizeMode; }
+			set { sizeMode = value; }
+		}
 	}
 	public class TreeMapPrinter {
+		const string DetailArea = "Detail";
+		readonly InnerHierarchicalControlBase control;
 		public TreeMapPrinter(InnerHierarchicalControlBase control) {
+			this.control = control;
 		}
-		public bool CreatesIntersectedBricks { get { throw Pending.Print(); } }
-		public UserControl PropertyEditorControl { get { throw Pending.Print(); } }
-		public void Initialize(IPrintingSystem ps, ILink link) { throw Pending.Print(); }
-		public void Finalize(IPrintingSystem ps, ILink link) { throw Pending.Print(); }
-		public void Dispose() { throw Pending.Print(); }
-		public void CreateArea(string areaName, IBrickGraphics graph) { throw Pending.Print(); }
-		public void AcceptChanges() { throw Pending.Print(); }
-		public void RejectChanges() { throw Pending.Print(); }
-		public void ShowHelp() { throw Pending.Print(); }
-		public bool SupportsHelp() { throw Pending.Print(); }
-		public bool HasPropertyEditor() { throw Pending.Print(); }
-		public void Print() { throw Pending.Print(); }
-		public void ShowPreview() { throw Pending.Print(); }
-		public void ShowRibbonPreview() { throw Pending.Print(); }
-		public void PrintDialog() { throw Pending.Print(); }
-		public void ExportToPdf(string filePath) { throw Pending.Print(); }
-		public void ExportToPdf(string filePath, PdfExportOptions options) { throw Pending.Print(); }
-		public void ExportToPdf(Stream stream) { throw Pending.Print(); }
-		public void ExportToPdf(Stream stream, PdfExportOptions options) { throw Pending.Print(); }
-		public void ExportToImage(string filePath, ImageFormat format) { throw Pending.Print(); }
-		public void ExportToImage(Stream stream, ImageFormat format) { throw Pending.Print(); }
-		public void ExportToRtf(string filePath) { throw Pending.Print(); }
-		public void ExportToRtf(Stream stream) { throw Pending.Print(); }
-		public void ExportToMht(string filePath) { throw Pending.Print(); }
-		public void ExportToMht(Stream stream) { throw Pending.Print(); }
-		public void ExportToXls(string filePath) { throw Pending.Print(); }
-		public void ExportToXls(Stream stream) { throw Pending.Print(); }
-		public void ExportToXlsx(string filePath) { throw Pending.Print(); }
-		public void ExportToXlsx(Stream stream) { throw Pending.Print(); }
+		public bool CreatesIntersectedBricks { get { return false; } }
+		public UserControl PropertyEditorControl { get { return null; } }
+		RectangleF GetImageBounds(Size size, SizeF pageSize) {
+			switch (control.PrintOptions.SizeMode) {
+				case PrintSizeMode.Zoom:
+					float scale = Math.Min(pageSize.Width / size.Width, pageSize.Height / size.Height);
+					return new RectangleF(0, 0, size.Width * scale, size.Height * scale);
+				case PrintSizeMode.Stretch:
+					return new RectangleF(PointF.Empty, pageSize);
+				default:
+					return new RectangleF(PointF.Empty, size);
+			}
+		}
+		PrintingSystem CreateDocument() {
+			PrintingSystem ps = new PrintingSystem();
+			PrintableComponentLink link = new PrintableComponentLink(ps);
+			link.Component = control;
+			link.CreateDocument();
+			return ps;
+		}
+		void Process(Action<PrintingSystem> action) {
+			using (PrintingSystem ps = CreateDocument())
+				action(ps);
+		}
+		void ExportToFile(string filePath, Action<Stream> export) {
+			using (FileStream stream = File.Create(filePath))
+				export(stream);
+		}
+		public void Initialize(IPrintingSystem ps, ILink link) { }
+		public void Finalize(IPrintingSystem ps, ILink link) { }
+		public void Dispose() { }
+		public void CreateArea(string areaName, IBrickGraphics graph) {
+			BrickGraphics brickGraphics = graph as BrickGraphics;
+			Size size = control.ClientRectangle.Size;
+			if (areaName != DetailArea || brickGraphics == null || size.Width <= 0 || size.Height <= 0)
+				return;
+			using (Bitmap image = new Bitmap(size.Width, size.Height)) {
+				using (Graphics graphics = Graphics.FromImage(image))
+					control.DrawContent(graphics, new Rectangle(Point.Empty, size), true);
+				brickGraphics.DrawImage(image, GetImageBounds(size, brickGraphics.ClientPageSize));
+			}
+		}
+		public void AcceptChanges() { }
+		public void RejectChanges() { }
+		public void ShowHelp() { }
+		public bool SupportsHelp() { return false; }
+		public bool HasPropertyEditor() { return false; }
+		public void Print() { Process(ps => ps.Print()); }
+		public void ShowPreview() { Process(ps => ps.ShowPreview()); }
+		public void ShowRibbonPreview() { Process(ps => ps.ShowRibbonPreview()); }
+		public void PrintDialog() { Process(ps => ps.PrintDlg()); }
+		public void ExportToPdf(string filePath) { ExportToFile(filePath, ExportToPdf); }
+		public void ExportToPdf(string filePath, PdfExportOptions options) { ExportToFile(filePath, stream => ExportToPdf(stream, options)); }
+		public void ExportToPdf(Stream stream) { ExportToPdf(stream, new PdfExportOptions()); }
+		public void ExportToPdf(Stream stream, PdfExportOptions options) { Process(ps => ps.ExportToPdf(stream, options)); }
+		public void ExportToImage(string filePath, ImageFormat format) { ExportToFile(filePath, stream => ExportToImage(stream, format)); }
+		public void ExportToImage(Stream stream, ImageFormat format) { Process(ps => ps.ExportToImage(stream, format)); }
+		public void ExportToRtf(string filePath) { ExportToFile(filePath, ExportToRtf); }
+		public void ExportToRtf(Stream stream) { Process(ps => ps.ExportToRtf(stream)); }
+		public void ExportToMht(string filePath) { ExportToFile(filePath, ExportToMht); }
+		public void ExportToMht(Stream stream) { Process(ps => ps.ExportToMht(stream)); }
+		public void ExportToXls(string filePath) { ExportToFile(filePath, ExportToXls); }
+		public void ExportToXls(Stream stream) { Process(ps => ps.ExportToXls(stream)); }
+		public void ExportToXlsx(string filePath) { ExportToFile(filePath, ExportToXlsx); }
+		public void ExportToXlsx(Stream stream) { Process(ps => ps.ExportToXlsx(stream)); }
 	}
 }
