@@ -1,25 +1,104 @@
-using DevExpress.XtraTreeMap.Native;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
 
 namespace DevExpress.TreeMap.Native {
+	/// <summary>
+	/// The placeholders of a text pattern: {L} an item's label, {V} its value, {TV} the total value (centre label).
+	/// </summary>
 	public enum PatternConstants {
+		Label,
+		Value,
+		TotalValue,
 	}
+	/// <summary>
+	/// Gives the value of one placeholder for the context objects a PatternParser was given.
+	/// </summary>
 	public abstract class PatternDataProvider {
+		protected PatternDataProvider(PatternConstants patternConstant) {
+			PatternConstant = patternConstant;
+		}
+		protected PatternConstants PatternConstant { get; private set; }
+		public abstract object GetValue(object[] context);
 	}
 	public interface IPatternHolder {
 		PatternDataProvider GetDataProvider(PatternConstants patternConstant);
 	}
 	public interface ICenterLabelPatternValueHolder {
+		double TotalValue { get; }
 	}
+	/// <summary>
+	/// Replaces each "{L}", "{V}", "{TV}" (optionally "{V:format}") with its value from the holder's data providers;
+	/// other text, unknown placeholders included, is kept as written.
+	/// </summary>
 	public class PatternParser {
+		static readonly Dictionary<string, PatternConstants> names = new Dictionary<string, PatternConstants> {
+			{ "L", PatternConstants.Label }, { "V", PatternConstants.Value }, { "TV", PatternConstants.TotalValue }
+		};
+		readonly string pattern;
+		readonly IPatternHolder holder;
+		object[] context = new object[0];
 		public PatternParser(string pattern, IPatternHolder holder) {
+			this.pattern = pattern ?? string.Empty;
+			this.holder = holder;
 		}
-		public void SetContext(object[] values) { throw Pending.Draw(); }
-		public string GetText() { throw Pending.Draw(); }
+		public void SetContext(object[] values) {
+			context = values;
+		}
+		public string GetText() {
+			StringBuilder text = new StringBuilder();
+			int pos = 0;
+			while(pos < pattern.Length) {
+				int open = pattern.IndexOf('{', pos);
+				int close = open < 0 ? -1 : pattern.IndexOf('}', open);
+				if(close < 0) {
+					text.Append(pattern, pos, pattern.Length - pos);
+					break;
+				}
+				text.Append(pattern, pos, open - pos);
+				string placeholder = pattern.Substring(open + 1, close - open - 1);
+				int colon = placeholder.IndexOf(':');
+				PatternConstants constant;
+				if(names.TryGetValue(colon < 0 ? placeholder : placeholder.Substring(0, colon), out constant)) {
+					object value = holder.GetDataProvider(constant).GetValue(context);
+					text.Append(colon < 0 ? Convert.ToString(value, CultureInfo.CurrentCulture) : string.Format(CultureInfo.CurrentCulture, "{0:" + placeholder.Substring(colon + 1) + "}", value));
+				}
+				else
+					text.Append(pattern, open, close - open + 1);
+				pos = close + 1;
+			}
+			return text.ToString();
+		}
 	}
+	/// <summary>
+	/// {TV}: the total value of the sunburst's items, from the ICenterLabelPatternValueHolder in the context.
+	/// </summary>
 	public class CenterLabelPatternProvider : PatternDataProvider {
-		public CenterLabelPatternProvider(PatternConstants patternConstant) { throw Pending.Draw(); }
+		public CenterLabelPatternProvider(PatternConstants patternConstant) : base(patternConstant) {
+		}
+		public override object GetValue(object[] context) {
+			foreach(object obj in context) {
+				ICenterLabelPatternValueHolder holder = obj as ICenterLabelPatternValueHolder;
+				if(holder != null && PatternConstant == PatternConstants.TotalValue)
+					return holder.TotalValue;
+			}
+			return null;
+		}
 	}
+	/// <summary>
+	/// {L} and {V} of the item in the context (used for item labels and tooltips).
+	/// </summary>
 	public class ToolTipPatternProvider : PatternDataProvider {
-		public ToolTipPatternProvider(PatternConstants patternConstant) { throw Pending.Draw(); }
+		public ToolTipPatternProvider(PatternConstants patternConstant) : base(patternConstant) {
+		}
+		public override object GetValue(object[] context) {
+			foreach(object obj in context) {
+				IHierarchicalItem item = obj as IHierarchicalItem;
+				if(item != null)
+					return PatternConstant == PatternConstants.Label ? item.Label : PatternConstant == PatternConstants.Value ? (object)item.Value : null;
+			}
+			return null;
+		}
 	}
 }
