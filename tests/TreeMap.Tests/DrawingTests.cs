@@ -70,6 +70,17 @@ namespace TreeMap.Tests {
 			Assert.Equal(0, darkPixelsInHeader());
 		}
 		[Fact]
+		public void ItemStyleOverridesTheControlsWhichOverridesTheDefaultsOnlyWhereSet() {
+			TreeMapCustomItem own = new TreeMapCustomItem { Value = 1 }, textOnly = new TreeMapCustomItem { Value = 1 };
+			own.LeafStyle.Fill = Color.Blue;
+			textOnly.LeafStyle.TextColor = Color.Yellow;
+			TreeMapControl treeMap = TreeMap(own, textOnly, Item("plain", 1));
+			treeMap.Colorizer = new TreeMapPaletteColorizer { Palette = new Palette() };
+			treeMap.LeafStyle.Fill = Color.Red;
+			Bitmap bitmap = Draw(treeMap);
+			Assert.Equal(new[] { Color.Blue, Color.Red, Color.Red }.Select(c => c.ToArgb()), new[] { 50, 150, 250 }.Select(x => bitmap.GetPixel(x, 150).ToArgb()));
+		}
+		[Fact]
 		public void SunburstSectorsFollowTheValuesAndMaxVisibleLevelDropsTheOuterRing() {
 			Bitmap bitmap = Draw(Sunburst(new SunburstItem(3, "a"), new SunburstItem(1, "b")));
 			Rectangle all = new Rectangle(0, 0, 300, 200);
