@@ -206,8 +206,6 @@ namespace DevExpress.XtraTreeMap.Native {
 			centerLabel = new SunburstCenterLabelViewData(appearanceProvider.CenterLabel);
 		}
 		double ICenterLabelPatternValueHolder.TotalValue { get { return totalValue; } }
-		public SunburstViewDataCollection Items { get { return items; } }
-		public SunburstCenterLabelViewData CenterLabel { get { return centerLabel; } }
 		public IEnumerable<IInteractiveElement> InteractiveItems { get { return items; } }
 		public IEnumerable<IHitTestableElement> HitTestableItems {
 			get {
