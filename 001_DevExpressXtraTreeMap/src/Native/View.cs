@@ -746,14 +746,7 @@ namespace DevExpress.XtraTreeMap.Native {
 		[XtraSerializableProperty]
 		public Color Color { get { return !color.IsEmpty ? color : !skinColor.IsEmpty ? skinColor : defaultColor; } set { Update(ref color, value); } }
 		[XtraSerializableProperty]
-		public int Thickness {
-			get { return thickness; }
-			set {
-				if(value < 0)
-					throw new ArgumentException("The border thickness can't be negative.");
-				Update(ref thickness, value);
-			}
-		}
+		public int Thickness { get { return thickness; } set { Update(ref thickness, value); } }
 		public bool IsColorDefault { get { return color.IsEmpty; } }
 		bool ShouldSerializeColor() { return !IsColorDefault; }
 		public void UpdateSkinColor(Color color) {
@@ -765,7 +758,7 @@ namespace DevExpress.XtraTreeMap.Native {
 			thickness = border.thickness;
 		}
 		public Rectangle CalcBorderedRect(Rectangle bounds) {
-			if(!visible || thickness == 0)
+			if(!visible || thickness <= 0)
 				return bounds;
 			Rectangle rect = Rectangle.Inflate(bounds, -thickness, -thickness);
 			return rect.Width > 0 && rect.Height > 0 ? rect : Rectangle.Empty;
