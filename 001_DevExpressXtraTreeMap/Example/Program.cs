@@ -1,14 +1,12 @@
 using System;
 using System.Data;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 using DevExpress.XtraTreeMap;
 
 namespace TreeMapExample {
 	/// <summary>
 	/// One form: a tree map of an item storage with two groups, and a sunburst of a flat adapter over a DataTable.
-	/// Given a file name, the form is drawn into that PNG file instead of being shown.
 	/// </summary>
 	static class Program {
 		static TreeMapItem Group(string label, params object[] leaves) {
@@ -18,7 +16,7 @@ namespace TreeMapExample {
 			return group;
 		}
 		[STAThread]
-		static void Main(string[] args) {
+		static void Main() {
 			TreeMapItemStorage storage = new TreeMapItemStorage();
 			storage.Items.Add(Group("Fruit", "Apples", 40, "Pears", 25, "Plums", 10));
 			storage.Items.Add(Group("Vegetables", "Carrots", 30, "Beans", 15));
@@ -39,16 +37,7 @@ namespace TreeMapExample {
 			Form form = new Form { Text = "Tree map and sunburst", ClientSize = new Size(800, 400) };
 			form.Controls.Add(sunburst);
 			form.Controls.Add(treeMap);
-			if(args.Length == 0) {
-				Application.Run(form);
-				return;
-			}
-			form.CreateControl();
-			using(Bitmap bitmap = new Bitmap(form.ClientSize.Width, form.ClientSize.Height)) {
-				treeMap.DrawToBitmap(bitmap, treeMap.Bounds);
-				sunburst.DrawToBitmap(bitmap, sunburst.Bounds);
-				bitmap.Save(args[0], ImageFormat.Png);
-			}
+			Application.Run(form);
 		}
 	}
 }
