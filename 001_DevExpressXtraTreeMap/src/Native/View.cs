@@ -424,8 +424,10 @@ namespace DevExpress.XtraTreeMap.Native {
 			cache = null;
 		}
 		void UpdateView(Rectangle bounds) {
-			if(dataChanged)
+			if(dataChanged) {
 				View.UpdateItems(DataController.Items);
+				innerControl.ClearGroups();
+			}
 			if(dataChanged || appearanceChanged) {
 				View.ColorizeItems(ColorizerController);
 				View.ApplyAppearance(innerControl);
@@ -476,14 +478,6 @@ namespace DevExpress.XtraTreeMap.Native {
 		protected override void DisposeOverride() {
 			ResetCache();
 			base.DisposeOverride();
-		}
-	}
-	public class TreeMapHitTestController : HitTestController {
-		public TreeMapHitTestController(InnerTreeMap treeMap) {
-		}
-	}
-	public class TreeMapSelectionController : SelectionController {
-		public TreeMapSelectionController(InnerTreeMap treeMap) {
 		}
 	}
 	/// <summary>
