@@ -117,14 +117,4 @@ namespace DevExpress.XtraTreeMap.Native {
 				element.Owner = owner;
 		}
 	}
-	/// <summary>
-	/// The part 001 issues whose members still throw NotImplementedException, by title, until they land.
-	/// </summary>
-	static class Pending {
-		internal static NotImplementedException Colorizers() { return new NotImplementedException("Part 001: colorizers and palettes"); }
-		internal static NotImplementedException Draw() { return new NotImplementedException("Part 001: the controls draw (TreeMapControl, SunburstControl), the licence check and the example"); }
-		internal static NotImplementedException Interaction() { return new NotImplementedException("Part 001: hit testing, item paths, highlighting, selection and tooltips"); }
-		internal static NotImplementedException Layout() { return new NotImplementedException("Part 001: save and load the layout"); }
-		internal static NotImplementedException Print() { return new NotImplementedException("Part 001: print and export"); }
-	}
 }

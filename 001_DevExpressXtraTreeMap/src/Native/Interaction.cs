@@ -60,7 +60,8 @@ namespace DevExpress.XtraTreeMap.Native {
 	}
 	/// <summary>
 	/// The GroupInfo tree of the view's groups, built when asked for; a group's SourceItems are the sources of all the
-	/// leaves under it. A view rebuild clears it (and the selection follows the new view through Cleared).
+	/// leaves under it, its GroupValue the item's group value, else its source. A view rebuild clears it (and the
+	/// selection follows the new view through Cleared).
 	/// </summary>
 	public class GroupInfoManager {
 		readonly ISupportSelectionContainer container;
@@ -79,7 +80,7 @@ namespace DevExpress.XtraTreeMap.Native {
 		static List<GroupInfo> Build(IEnumerable<IInteractiveElement> elements, GroupInfo parent) {
 			List<GroupInfo> result = new List<GroupInfo>();
 			foreach(IInteractiveElement element in elements.Where(e => e.IsGroup)) {
-				GroupInfo info = new GroupInfo(element, ((IGroupValueProvider)element).GroupValue, parent);
+				GroupInfo info = new GroupInfo(element, ((IGroupValueProvider)element).GroupValue ?? element.Source, parent);
 				((List<object>)info.SourceItems).AddRange(InteractiveElementHelper.LeafSources(element));
 				((List<GroupInfo>)info.ChildGroups).AddRange(Build(element.Children, info));
 				result.Add(info);
