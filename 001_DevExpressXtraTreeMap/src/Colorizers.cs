@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using DevExpress.TreeMap;
 using DevExpress.Utils;
+using DevExpress.Utils.Serializing;
 using DevExpress.XtraTreeMap.Native;
 
 namespace DevExpress.XtraTreeMap {
@@ -98,6 +99,8 @@ namespace DevExpress.XtraTreeMap {
 	public abstract class SunburstColorizerBase : SunburstElement, ISunburstColorizer, ISupportPropertyChanged {
 		readonly ColorizerBehavior behavior;
 		protected ColorizerBehavior Behavior { get { return behavior; } }
+		[XtraSerializableProperty]
+		public string TypeNameSerializable { get { return behavior.TypeNameSerializable; } }
 		public bool CanColorizeItems { get { return ColorizerBehaviorHelper.WithDefaults(behavior).CanColorizeItems; } }
 		public event ColorizerChangedEventHandler ColorizerChanged;
 		protected SunburstColorizerBase() {
@@ -124,10 +127,12 @@ namespace DevExpress.XtraTreeMap {
 	}
 	public class SunburstPaletteColorizer : SunburstColorizerBase {
 		PaletteColorizerBehavior PaletteBehavior { get { return (PaletteColorizerBehavior)Behavior; } }
+		[XtraSerializableProperty]
 		public Palette Palette {
 			get { return PaletteBehavior.Palette; }
 			set { PaletteBehavior.Palette = value; }
 		}
+		bool ShouldSerializePalette() { return PaletteBehavior.ShouldSerializePalette(); }
 		protected override ColorizerBehavior CreateBehavior() {
 			return new PaletteColorizerBehavior(this, true, false);
 		}
@@ -147,6 +152,8 @@ namespace DevExpress.XtraTreeMap {
 	public abstract class TreeMapColorizerBase : TreeMapElement, ITreeMapColorizer, ISupportPropertyChanged {
 		readonly ColorizerBehavior behavior;
 		protected ColorizerBehavior Behavior { get { return behavior; } }
+		[XtraSerializableProperty]
+		public string TypeNameSerializable { get { return behavior.TypeNameSerializable; } }
 		public bool CanColorizeItems { get { return ColorizerBehaviorHelper.WithDefaults(behavior).CanColorizeItems; } }
 		public event ColorizerChangedEventHandler ColorizerChanged;
 		protected TreeMapColorizerBase() {
@@ -173,10 +180,13 @@ namespace DevExpress.XtraTreeMap {
 	}
 	public class TreeMapPaletteColorizer : TreeMapColorizerBase {
 		PaletteColorizerBehavior PaletteBehavior { get { return (PaletteColorizerBehavior)Behavior; } }
+		[XtraSerializableProperty]
 		public Palette Palette {
 			get { return PaletteBehavior.Palette; }
 			set { PaletteBehavior.Palette = value; }
 		}
+		bool ShouldSerializePalette() { return PaletteBehavior.ShouldSerializePalette(); }
+		[XtraSerializableProperty]
 		public bool VaryColorInGroup {
 			get { return PaletteBehavior.VaryColorInGroup; }
 			set { PaletteBehavior.VaryColorInGroup = value; }
@@ -196,10 +206,12 @@ namespace DevExpress.XtraTreeMap {
 	}
 	public class TreeMapGradientColorizer : TreeMapColorizerBase {
 		GradientColorizerBehavior GradientBehavior { get { return (GradientColorizerBehavior)Behavior; } }
+		[XtraSerializableProperty]
 		public Color StartColor {
 			get { return GradientBehavior.StartColor; }
 			set { GradientBehavior.StartColor = value; }
 		}
+		[XtraSerializableProperty]
 		public Color EndColor {
 			get { return GradientBehavior.EndColor; }
 			set { GradientBehavior.EndColor = value; }
@@ -219,10 +231,13 @@ namespace DevExpress.XtraTreeMap {
 	}
 	public class TreeMapRangeColorizer : TreeMapColorizerBase {
 		RangeColorizerBehavior RangeBehavior { get { return (RangeColorizerBehavior)Behavior; } }
+		[XtraSerializableProperty]
 		public Palette Palette {
 			get { return RangeBehavior.Palette; }
 			set { RangeBehavior.Palette = value; }
 		}
+		bool ShouldSerializePalette() { return RangeBehavior.ShouldSerializePalette(); }
+		[XtraSerializableProperty]
 		public Color GroupColor {
 			get { return RangeBehavior.GroupColor; }
 			set { RangeBehavior.GroupColor = value; }
@@ -243,18 +258,23 @@ namespace DevExpress.XtraTreeMap {
 	}
 	public class TreeMapGroupGradientColorizer : TreeMapColorizerBase {
 		GroupGradientColorizerBehavior GroupGradientBehavior { get { return (GroupGradientColorizerBehavior)Behavior; } }
+		[XtraSerializableProperty]
 		public Palette Palette {
 			get { return GroupGradientBehavior.Palette; }
 			set { GroupGradientBehavior.Palette = value; }
 		}
+		bool ShouldSerializePalette() { return GroupGradientBehavior.ShouldSerializePalette(); }
+		[XtraSerializableProperty]
 		public double Min {
 			get { return GroupGradientBehavior.Min; }
 			set { GroupGradientBehavior.Min = value; }
 		}
+		[XtraSerializableProperty]
 		public double Max {
 			get { return GroupGradientBehavior.Max; }
 			set { GroupGradientBehavior.Max = value; }
 		}
+		[XtraSerializableProperty]
 		public Color GradientColor {
 			get { return GroupGradientBehavior.GradientColor; }
 			set { GroupGradientBehavior.GradientColor = value; }

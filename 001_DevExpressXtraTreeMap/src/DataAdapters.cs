@@ -21,6 +21,8 @@ namespace DevExpress.XtraTreeMap {
 			((IOwnedElement)items).Owner = this;
 		}
 		protected HierarchicalItemCollectionBase<TreeMapItem> InnerItems { get { return items; } }
+		[XtraSerializableProperty]
+		public string TypeNameSerializable { get { return GetType().Name; } }
 		public event DataAdapterChangedEventHandler DataAdapterChanged;
 		IEnumerable<ITreeMapItem> ITreeMapDataAdapter.Items { get { return items; } }
 		HierarchicalItemCollectionBase<TreeMapItem> IItemsHolder<TreeMapItem>.Items { get { return items; } }
@@ -56,6 +58,8 @@ namespace DevExpress.XtraTreeMap {
 			((IOwnedElement)items).Owner = this;
 		}
 		protected HierarchicalItemCollectionBase<SunburstItem> InnerItems { get { return items; } }
+		[XtraSerializableProperty]
+		public string TypeNameSerializable { get { return GetType().Name; } }
 		public event DataAdapterChangedEventHandler DataAdapterChanged;
 		IEnumerable<ISunburstItem> ISunburstDataAdapter.Items { get { return items; } }
 		HierarchicalItemCollectionBase<SunburstItem> IItemsHolder<SunburstItem>.Items { get { return items; } }

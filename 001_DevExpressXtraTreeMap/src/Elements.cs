@@ -43,6 +43,11 @@ namespace DevExpress.XtraTreeMap {
 				item.Tag = source.Tag;
 				item.Children.Assign(source.Children);
 			}
+			TreeMapCustomItem custom = this as TreeMapCustomItem, customSource = obj as TreeMapCustomItem;
+			if(custom != null && customSource != null) {
+				custom.LeafStyle.Assign(customSource.LeafStyle);
+				custom.GroupStyle.Assign(customSource.GroupStyle);
+			}
 		}
 	}
 	/// <summary>
@@ -71,6 +76,7 @@ namespace DevExpress.XtraTreeMap {
 				item.Label = source.Label;
 				item.Tag = source.Tag;
 				item.Children.Assign(source.Children);
+				item.Style.Assign(source.Style);
 			}
 		}
 	}

@@ -59,5 +59,8 @@ namespace DevExpress.XtraTreeMap {
 			treeMapCustomItemStyleMerger.Merge(destination, source, ActualStyle);
 		}
 		TreeMapCustomItemStyleMerger treeMapCustomItemStyleMerger = new TreeMapCustomItemStyleMerger();
+		protected override TreeMapElement CreateObjectForClone() {
+			return new TreeMapCustomItem();
+		}
 	}
 }

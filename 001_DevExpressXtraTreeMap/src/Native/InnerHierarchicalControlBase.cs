@@ -309,6 +309,7 @@ namespace DevExpress.XtraTreeMap.Native
 				toolTipLeafPattern = treeMap.ToolTipLeafPattern;
 				leafTextPattern = treeMap.LeafTextPattern;
 				backColor = treeMap.backColor;
+				SelectionMode = treeMap.SelectionMode;
 			}
 		}
 		public void Print() {

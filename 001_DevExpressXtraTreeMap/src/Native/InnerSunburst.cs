@@ -228,6 +228,9 @@ namespace DevExpress.XtraTreeMap.Native {
 				sweepDirection = sunburst.sweepDirection;
 				highlightMode = sunburst.highlightMode;
 				holeRadiusPercent = sunburst.holeRadiusPercent;
+				maxVisibleLevel = sunburst.maxVisibleLevel;
+				style.Assign(sunburst.style);
+				centerLabel.Assign(sunburst.centerLabel);
 			}
 		}
 		public override DevExpress.Utils.ToolTipControlInfo GetToolTipControlInfo(Point point) {

@@ -24,8 +24,8 @@ namespace DevExpress.XtraTreeMap.Native {
 	#endregion
 
 	/// <summary>
-	/// Plain properties become attributes and nested objects become child elements. Images and
-	/// palettes go through converters of its own.
+	/// Plain properties become attributes and nested objects become child elements. Images,
+	/// palettes and types go through converters of its own.
 	/// </summary>
 	public class TreeMapXmlSerializer : XmlXtraSerializer {
 		class TreeMapXmlPropertyInfo : XmlXtraPropertyInfo {
@@ -47,6 +47,7 @@ namespace DevExpress.XtraTreeMap.Native {
 		static TreeMapXmlSerializer() {
 			TreeMapObjectConverter.RegisterConverter(ImageConverter.Instance);
 			TreeMapObjectConverter.RegisterConverter(PaletteConverter.Instance);
+			TreeMapObjectConverter.RegisterConverter(TypeNameConverter.Instance);
 		}
 		/// <summary>
 		/// Matches "Item" followed by an integer, e.g. "Item0" or "Item12". "Item" alone and
@@ -66,6 +67,15 @@ namespace DevExpress.XtraTreeMap.Native {
 			protected ImageConverter() { }
 			public string ToString(object obj) { return null; }
 			public object FromString(string str) { return null; }
+		}
+		/// <summary>
+		/// A type (a hierarchical mapping's) is written by its assembly-qualified name; an unknown name reads as null.
+		/// </summary>
+		class TypeNameConverter : IOneTypeObjectConverter {
+			public static readonly TypeNameConverter Instance = new TypeNameConverter();
+			public Type Type { get { return typeof(Type); } }
+			public string ToString(object obj) { return ((Type)obj).AssemblyQualifiedName; }
+			public object FromString(string str) { return Type.GetType(str, false); }
 		}
 		class PaletteConverter : IOneTypeObjectConverter {
 			public static readonly PaletteConverter Instance = new PaletteConverter();

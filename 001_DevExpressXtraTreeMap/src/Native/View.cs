@@ -623,8 +623,11 @@ namespace DevExpress.XtraTreeMap.Native {
 			InnerTreeMap treeMap = obj as InnerTreeMap;
 			if(treeMap == null)
 				return;
-			if(treeMap.DataAdapter is TreeMapElement)
-				DataAdapter = (ITreeMapDataAdapter)((TreeMapElement)treeMap.DataAdapter).Clone();
+			if(treeMap.DataAdapter is TreeMapElement) {
+				TreeMapElement adapter = (TreeMapElement)Activator.CreateInstance(treeMap.DataAdapter.GetType());
+				adapter.Assign((TreeMapElement)treeMap.DataAdapter);
+				DataAdapter = (ITreeMapDataAdapter)adapter;
+			}
 			if(treeMap.Colorizer is TreeMapElement)
 				Colorizer = (ITreeMapColorizer)((TreeMapElement)treeMap.Colorizer).Clone();
 			leafStyle.Assign(treeMap.leafStyle);
