@@ -243,6 +243,11 @@ namespace DevExpress.XtraTreeMap {
 			set { RangeBehavior.GroupColor = value; }
 		}
 		public DoubleCollection RangeStops { get { return RangeBehavior.RangeStops; } }
+		[XtraSerializableProperty]
+		public string RangeStopsSerializable {
+			get { return RangeBehavior.RangeStopsSerializable; }
+			set { RangeBehavior.RangeStopsSerializable = value; }
+		}
 		protected override ColorizerBehavior CreateBehavior() {
 			return new RangeColorizerBehavior(this, false);
 		}
