@@ -12,7 +12,6 @@ using DevExpress.Utils.Serializing;
 namespace DevExpress.XtraCharts.Native {
 	public class Chart : IOwnedElement {
 		const int LegendItemWidth = 120, LegendItemHeight = 18, LegendMarkerSize = 14;
-		public IChartContainer Container { get; private set; }
 		[XtraSerializableProperty(XtraSerializationVisibility.Collection, true)]
 		public ChartElementCollection<Series> Series { get; private set; }
 		[XtraSerializableProperty(XtraSerializationVisibility.Collection, true)]
@@ -25,16 +24,12 @@ namespace DevExpress.XtraCharts.Native {
 		public bool CrosshairEnabled { get; set; }
 		[XtraSerializableProperty]
 		public bool ToolTipEnabled { get; set; }
-		[XtraSerializableProperty]
-		public Color BackColor { get; set; }
-		public Chart(IChartContainer container) {
-			Container = container;
+		public Chart() {
 			Series = new ChartElementCollection<Series>(this);
 			Titles = new ChartElementCollection<DockableTitle>(this);
 			Panes = new ChartElementCollection<XYDiagramPane>(this);
 			Legend = new Legend { Owner = this };
 			CrosshairEnabled = true;
-			BackColor = Color.White;
 		}
 		IOwnedElement IOwnedElement.Owner { get { return null; } }
 		public bool ActualCrosshairEnabled {
@@ -43,30 +38,25 @@ namespace DevExpress.XtraCharts.Native {
 		public bool ActualPointToolTipEnabled { get { return ToolTipEnabled; } }
 		public List<LegendItemInfo> CalculateLegendItems(Size size) {
 			List<LegendItemInfo> items = new List<LegendItemInfo>();
-			if (!Legend.Visible)
-				return items;
-			List<KeyValuePair<object, string>> elements = new List<KeyValuePair<object, string>>();
+			float x = Math.Max(0, size.Width - LegendItemWidth);
 			foreach (Series series in Series) {
-				if (series.ShowInLegend)
-					elements.Add(new KeyValuePair<object, string>(series, series.Name));
-				foreach (Indicator indicator in series.Indicators.Where(i => i.ShowInLegend))
-					elements.Add(new KeyValuePair<object, string>(indicator, string.IsNullOrEmpty(indicator.Name) ? indicator.IndicatorName : indicator.Name));
+				AddLegendItem(items, series, series.Name, x);
+				foreach (Indicator indicator in series.Indicators)
+					AddLegendItem(items, indicator, string.IsNullOrEmpty(indicator.Name) ? indicator.IndicatorName : indicator.Name, x);
 			}
 			foreach (CustomLegendItem item in Legend.CustomItems)
-				elements.Add(new KeyValuePair<object, string>(item, item.Text));
-			Font font = Legend.Font ?? SystemFonts.DefaultFont;
-			float x = Math.Max(0, size.Width - LegendItemWidth), y = LegendItemHeight / 2;
-			foreach (KeyValuePair<object, string> element in elements) {
-				RectangleF bounds = element.Key is CustomLegendItem ? RectangleF.Empty : new RectangleF(x, y, LegendItemWidth, LegendItemHeight);
-				items.Add(new LegendItemInfo(element.Key, new LegendItemTextInfo(element.Value, new PointF(x + LegendMarkerSize + 4, y), font, Legend.TextColor), bounds));
-				y += LegendItemHeight;
-			}
+				AddLegendItem(items, item, item.Text, x);
 			return items;
+		}
+		static void AddLegendItem(List<LegendItemInfo> items, object element, string text, float x) {
+			float y = LegendItemHeight * (items.Count + 0.5f);
+			RectangleF bounds = element is CustomLegendItem ? RectangleF.Empty : new RectangleF(x, y, LegendItemWidth, LegendItemHeight);
+			items.Add(new LegendItemInfo(element, new LegendItemTextInfo(text, new PointF(x + LegendMarkerSize + 4, y), SystemFonts.DefaultFont, Color.Black), bounds));
 		}
 		public Bitmap CreateBitmap(Size size) {
 			Bitmap bitmap = new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
 			using (Graphics graphics = Graphics.FromImage(bitmap)) {
-				graphics.Clear(BackColor);
+				graphics.Clear(Color.White);
 				List<double> values = Series.SelectMany(s => s.Points).Select(p => p.GetValue(ValueLevel.Value)).Where(v => !double.IsNaN(v)).ToList();
 				if (values.Count == 0)
 					return bitmap;

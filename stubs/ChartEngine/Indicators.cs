@@ -19,8 +19,6 @@ namespace DevExpress.XtraCharts {
 		[XtraSerializableProperty]
 		public bool Visible { get; set; }
 		[XtraSerializableProperty]
-		public bool ShowInLegend { get; set; }
-		[XtraSerializableProperty]
 		public Color Color { get; set; }
 		[XtraSerializableProperty]
 		public bool CrosshairEnabled { get; set; }
@@ -36,7 +34,6 @@ namespace DevExpress.XtraCharts {
 		public TextOptions CrosshairTextOptions { get; private set; }
 		protected Indicator() {
 			Visible = true;
-			ShowInLegend = true;
 			CrosshairEnabled = true;
 			CrosshairLabelVisibility = true;
 			CrosshairContentShowInLabel = true;
@@ -59,16 +56,13 @@ namespace DevExpress.XtraCharts {
 				values[i] = Series.Points[i].GetValue(SourceValueLevel);
 			return Calculate(values);
 		}
-		internal SeriesPoint GetSourcePoint(int index, int count) {
-			return Series.Points[Series.Points.Count - count + index];
-		}
 		bool IIndicator.IsStraightLine { get { return IsStraightLine; } }
 		bool IIndicator.Visible { get { return Visible; } }
 		IndicatorPointToStringConverter IIndicator.IndicatorPointToStringConverter {
 			get { return new IndicatorPointToStringConverter(IndicatorName); }
 		}
 		object IIndicator.GetArgumentByIndex(int index, double min, double max) {
-			return GetSourcePoint(index, CalculateValues().Length).Argument;
+			return Series.Points[Series.Points.Count - CalculateValues().Length + index].Argument;
 		}
 		Dictionary<IndicatorValueLevelCore, double> IIndicator.GetValuesByIndex(int index, double min, double max) {
 			return new Dictionary<IndicatorValueLevelCore, double> { { IndicatorValueLevelCore.Value, CalculateValues()[index] } };

@@ -28,10 +28,6 @@ namespace DevExpress.XtraCharts {
 			item.Owner = owner;
 			base.InsertItem(index, item);
 		}
-		protected override void SetItem(int index, T item) {
-			item.Owner = owner;
-			base.SetItem(index, item);
-		}
 	}
 	public class TextOptions {
 		[XtraSerializableProperty]
@@ -39,17 +35,13 @@ namespace DevExpress.XtraCharts {
 		public Font Font { get; set; }
 	}
 	public class SeriesLabelBase : ChartElement {
-		[XtraSerializableProperty]
-		public bool Visible { get; set; }
 	}
 	public abstract class SeriesViewBase : ChartElement {
 		[XtraSerializableProperty]
 		public string TypeNameSerializable { get { return GetType().Name; } }
 		[XtraSerializableProperty]
 		public Color Color { get; set; }
-		[XtraSerializableProperty]
-		public string ToolTipPointPattern { get; set; }
-		public virtual bool IsCompatible(SeriesViewBase view) {
+		public bool IsCompatible(SeriesViewBase view) {
 			return GetType() == view.GetType() || (this is IXYSeriesView && view is IXYSeriesView);
 		}
 	}
@@ -77,9 +69,6 @@ namespace DevExpress.XtraCharts {
 			Argument = argument;
 			Values = values;
 			DateTimeValues = new DateTime[0];
-		}
-		public SeriesPoint(object argument, params DateTime[] values) : this(argument, new double[0]) {
-			DateTimeValues = values;
 		}
 		[XtraSerializableProperty]
 		public string ValuesSerializable {
@@ -129,14 +118,11 @@ namespace DevExpress.XtraCharts {
 		[XtraSerializableProperty]
 		public ScaleType ValueScaleType { get; set; }
 		[XtraSerializableProperty]
-		public bool ShowInLegend { get; set; }
-		[XtraSerializableProperty]
 		public bool ToolTipEnabled { get; set; }
 		[XtraSerializableProperty(XtraSerializationVisibility.Collection, true)]
 		public ChartElementCollection<SeriesPoint> Points { get; private set; }
 		[XtraSerializableProperty(XtraSerializationVisibility.Collection, true)]
 		public ChartElementCollection<Indicator> Indicators { get; private set; }
-		[XtraSerializableProperty(XtraSerializationVisibility.Content)]
 		public SeriesLabelBase Label { get; private set; }
 		[XtraSerializableProperty(XtraSerializationVisibility.Content, true)]
 		public SeriesViewBase View {
@@ -153,7 +139,6 @@ namespace DevExpress.XtraCharts {
 			View = view;
 			ArgumentScaleType = ScaleType.Auto;
 			ValueScaleType = ScaleType.Numerical;
-			ShowInLegend = true;
 			ToolTipEnabled = true;
 			Points = new ChartElementCollection<SeriesPoint>(this);
 			Indicators = new ChartElementCollection<Indicator>(this);
@@ -183,10 +168,6 @@ namespace DevExpress.XtraCharts {
 		[XtraSerializableProperty]
 		public string Text { get; set; }
 	}
-	public class CustomLegendItemCollection : ChartElementCollection<CustomLegendItem> {
-		public CustomLegendItemCollection(IOwnedElement owner) : base(owner) {
-		}
-	}
 	public class Legend : ChartElement {
 		[XtraSerializableProperty]
 		public string Name { get; set; }
@@ -194,17 +175,13 @@ namespace DevExpress.XtraCharts {
 		public bool Visible { get; set; }
 		[XtraSerializableProperty]
 		public LegendMarkerMode MarkerMode { get; set; }
-		[XtraSerializableProperty]
-		public Color TextColor { get; set; }
-		public Font Font { get; set; }
 		[XtraSerializableProperty(XtraSerializationVisibility.Collection, true)]
-		public CustomLegendItemCollection CustomItems { get; private set; }
+		public ChartElementCollection<CustomLegendItem> CustomItems { get; private set; }
 		public Legend() {
 			Name = "Default Legend";
 			Visible = true;
 			MarkerMode = LegendMarkerMode.Marker;
-			TextColor = Color.Black;
-			CustomItems = new CustomLegendItemCollection(this);
+			CustomItems = new ChartElementCollection<CustomLegendItem>(this);
 		}
 	}
 	public class DockableTitle : ChartElement {
@@ -228,8 +205,6 @@ namespace DevExpress.XtraCharts {
 		public StringAlignment Alignment { get; set; }
 	}
 	public class XYDiagramPane : ChartElement {
-		[XtraSerializableProperty]
-		public string Name { get; set; }
 		[XtraSerializableProperty(XtraSerializationVisibility.Content)]
 		public PaneTitle Title { get; private set; }
 		public XYDiagramPane() {

@@ -133,7 +133,7 @@ namespace DevExpress.XtraCharts.Native {
 	}
 	public static class SeriesViewHelper {
 		public static string GetTooltipPointPattern(SeriesViewBase view) {
-			return string.IsNullOrEmpty(view.ToolTipPointPattern) ? "{A}: {V}" : view.ToolTipPointPattern;
+			return "{A}: {V}";
 		}
 	}
 	public static class PatternUtils {

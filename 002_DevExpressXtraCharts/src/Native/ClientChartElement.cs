@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
@@ -7,11 +6,6 @@ using System.Text;
 namespace DevExpress.XtraCharts.Native {
 	public abstract class ClientChartElementBase {
 		protected internal abstract void WriteTo(StringBuilder builder);
-		public string ToJavaScript() {
-			StringBuilder builder = new StringBuilder();
-			WriteTo(builder);
-			return builder.ToString();
-		}
 	}
 	public abstract class ClientChartElement : ClientChartElementBase {
 		protected abstract object InnerObject { get; }
@@ -47,10 +41,7 @@ namespace DevExpress.XtraCharts.Native {
 			List<ClientChartElementBase> childElements = new List<ClientChartElementBase>();
 			FillChildElements(childElements);
 			foreach (ClientChartElementBase element in childElements) {
-				string name = GetElementName(element);
-				if (name == null)
-					throw new InvalidOperationException("No name for a child element of " + GetType().Name);
-				JavaScriptObjectConverter.WriteName(builder, name);
+				JavaScriptObjectConverter.WriteName(builder, GetElementName(element));
 				element.WriteTo(builder);
 			}
 			builder.Append('}');
@@ -58,7 +49,6 @@ namespace DevExpress.XtraCharts.Native {
 	}
 	public abstract class ClientChartElementNamed : ClientChartElement {
 		readonly string name;
-		public string Name { get { return name; } }
 		protected ClientChartElementNamed(string name) {
 			this.name = name;
 		}
@@ -78,10 +68,7 @@ namespace DevExpress.XtraCharts.Native {
 			for (int i = 0; i < elements.Length; i++) {
 				if (i > 0)
 					builder.Append(',');
-				if (elements[i] == null)
-					builder.Append("null");
-				else
-					elements[i].WriteTo(builder);
+				elements[i].WriteTo(builder);
 			}
 			builder.Append(']');
 		}

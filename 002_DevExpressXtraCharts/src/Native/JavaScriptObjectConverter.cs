@@ -32,7 +32,7 @@ namespace DevExpress.XtraCharts.Native {
 					date.Year, date.Month - 1, date.Day, date.Hour, date.Minute, date.Second, date.Millisecond);
 			}
 			else if (value is double || value is float)
-				WriteNumber(builder, Convert.ToDouble(value, CultureInfo.InvariantCulture), value is float ? ((float)value).ToString("R", CultureInfo.InvariantCulture) : null);
+				builder.Append(((IFormattable)value).ToString("R", CultureInfo.InvariantCulture));
 			else if (value.GetType().IsPrimitive || value is decimal)
 				builder.Append(Convert.ToString(value, CultureInfo.InvariantCulture));
 			else if (asObject && value is IDictionary) {
@@ -63,14 +63,6 @@ namespace DevExpress.XtraCharts.Native {
 		static void WriteMember(StringBuilder builder, object name, object value) {
 			WriteName(builder, Convert.ToString(name, CultureInfo.InvariantCulture));
 			Write(builder, value, false);
-		}
-		static void WriteNumber(StringBuilder builder, double value, string text) {
-			if (double.IsNaN(value))
-				builder.Append("NaN");
-			else if (double.IsInfinity(value))
-				builder.Append(value > 0 ? "Infinity" : "-Infinity");
-			else
-				builder.Append(text ?? value.ToString("R", CultureInfo.InvariantCulture));
 		}
 		internal static void WriteName(StringBuilder builder, string name) {
 			char last = builder[builder.Length - 1];

@@ -11,7 +11,7 @@ namespace DevExpress.XtraCharts.Web {
     public class WebChartControl : WebControl, IChartContainer {
         readonly Chart chart;
         public WebChartControl() : base(HtmlTextWriterTag.Div) {
-            chart = new Chart(this);
+            chart = new Chart();
             Width = Unit.Pixel(300);
             Height = Unit.Pixel(200);
         }
@@ -21,7 +21,9 @@ namespace DevExpress.XtraCharts.Web {
             chart.SaveLayout(stream);
         }
         public string GetClientObjectModel() {
-            return new ClientChart(this).ToJavaScript();
+            StringBuilder builder = new StringBuilder();
+            new ClientChart(this).WriteTo(builder);
+            return builder.ToString();
         }
         protected override void RenderContents(HtmlTextWriter writer) {
             using (Bitmap bitmap = chart.CreateBitmap(ChartSize))
