@@ -86,7 +86,6 @@ namespace DocExp
             _FileTypes[parKind] = new FileType(parDescription, parSearchCriteria, parPreviewType, parGroup);
         }
 
-        /// <summary>Lists the drives when the folder is null, else the folder's parent, folders and files.</summary>
         public void ShowFolder(string parFolder)
         {
             _ExplorerList.BeginUpdate();
@@ -123,7 +122,6 @@ namespace DocExp
             _ExplorerList.Items.Add(item);
         }
 
-        /// <summary>The actions offered for the item's group type.</summary>
         public IEnumerable<ActionType> GetActions(DocExpListViewItem parItem)
         {
             return _Actions.Where(a => a.ActionsGroupTypes.Contains(((FileTypeGroup)parItem.Tag).GroupType));

@@ -3,9 +3,9 @@ using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public enum XlFileFormat { xlWorkbookNormal = -4143, xlHtml = 44 }
+    public enum XlFileFormat { xlHtml = 44 }
 
-    public enum XlSaveAsAccessMode { xlNoChange = 1, xlShared = 2, xlExclusive = 3 }
+    public enum XlSaveAsAccessMode { xlExclusive = 3 }
 
     public class ApplicationClass
     {

@@ -6,9 +6,8 @@ using System.IO;
 
 namespace Microsoft.Office.Core
 {
-    public enum MsoTriState { msoTrue = -1, msoFalse = 0 }
+    public enum MsoTriState { msoFalse = 0 }
 
-    /// <summary>One headless LibreOffice session: opens a file, converts it to HTML, ends on Quit.</summary>
     public class OfficeConverter
     {
         readonly string profile = Path.Combine(Path.GetTempPath(), "office-stub-" + Guid.NewGuid().ToString("N"));

@@ -3,7 +3,7 @@ using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {
-    public enum PpSaveAsFileType { ppSaveAsPresentation = 1, ppSaveAsHTML = 12 }
+    public enum PpSaveAsFileType { ppSaveAsHTML = 12 }
 
     public class ApplicationClass
     {

@@ -3,7 +3,7 @@ using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public enum WdSaveFormat { wdFormatDocument = 0, wdFormatHTML = 8 }
+    public enum WdSaveFormat { wdFormatHTML = 8 }
 
     public class ApplicationClass
     {

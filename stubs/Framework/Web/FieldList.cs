@@ -10,31 +10,23 @@ using System.Linq;
 namespace DevExpress.Data.Browsing {
 	public class DataContextOptions {
 		public DataContextOptions(bool useDisplayNames, bool listsOnly) {
-			UseDisplayNames = useDisplayNames;
-			ListsOnly = listsOnly;
 		}
-		public bool UseDisplayNames { get; private set; }
-		public bool ListsOnly { get; private set; }
 	}
 	public class DataContext {
-		public DataContext(DataContextOptions options) {
-			Options = options;
-		}
-		public DataContextOptions Options { get; private set; }
 	}
 }
 namespace DevExpress.Data.Browsing.Design {
 	public enum PropertySpecifics { String, Integer, Float, Date, Bool, List, Complex }
 	public class DataContextServiceBase {
 		public DataContext CreateDataContext(DataContextOptions options) {
-			return new DataContext(options);
+			return new DataContext();
 		}
 	}
 	public class PropertyItem {
-		public PropertyItem(PropertyDescriptor property, bool useDisplayName) {
+		public PropertyItem(PropertyDescriptor property) {
 			Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
 			Name = property.Name;
-			DisplayName = useDisplayName ? property.DisplayName : property.Name;
+			DisplayName = property.DisplayName;
 			IsListType = type != typeof(string) && (typeof(IEnumerable).IsAssignableFrom(type) || typeof(IListSource).IsAssignableFrom(type));
 			IsComplex = !IsListType && type.IsClass && type != typeof(string);
 			Specifics = IsListType ? PropertySpecifics.List : IsComplex ? PropertySpecifics.Complex : GetSpecifics(type);
@@ -71,14 +63,11 @@ namespace DevExpress.XtraReports.Native.Data {
 	using DevExpress.Data.Browsing;
 	using DevExpress.Data.Browsing.Design;
 	public class DataSortedPropertiesProvider : IDisposable {
-		readonly DataContext dataContext;
 		public DataSortedPropertiesProvider(DataContext dataContext, DataContextServiceBase service) {
-			this.dataContext = dataContext;
 		}
 		public void GetListItemProperties(object dataSource, string dataMember, EventHandler<GetPropertiesEventArgs> callback) {
 			IEnumerable<PropertyItem> items = GetProperties(dataSource, dataMember).Cast<PropertyDescriptor>()
-				.Select(p => new PropertyItem(p, dataContext.Options.UseDisplayNames))
-				.Where(p => !dataContext.Options.ListsOnly || p.IsListType)
+				.Select(p => new PropertyItem(p))
 				.OrderBy(p => p.Name, StringComparer.Ordinal).ToList();
 			callback(this, new GetPropertiesEventArgs(items));
 		}
