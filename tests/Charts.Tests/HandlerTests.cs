@@ -8,6 +8,7 @@ using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Web;
 using DevExpress.XtraCharts;
+using DevExpress.XtraCharts.Native;
 using DevExpress.XtraCharts.Web;
 using DevExpress.XtraCharts.Web.Designer.Native;
 using DevExpress.XtraPrinting.Native.WebClientUIControl.DataContracts;
@@ -48,7 +49,7 @@ namespace Charts.Tests {
 		}
 		[Fact]
 		public void ChartRequestAnswersPreviewImageAndIncompatibleSeries() {
-			string arg = "{\"Chart\":" + new JavaScriptString(ChartLayoutJsonSerializer.GenerateChartLayoutJson(CreateChart())) + ",\"width\":320,\"height\":240}";
+			string arg = "{\"Chart\":" + JavaScriptObjectConverter.Default.ToString(ChartLayoutJsonSerializer.GenerateChartLayoutJson(CreateChart())) + ",\"width\":320,\"height\":240}";
 			JsonResultWrapper<RenderedChart> result = Read<JsonResultWrapper<RenderedChart>>(Process("chart", arg));
 			Assert.True(result.Success);
 			Assert.Equal(new[] { 2 }, result.Result.Indexes);
@@ -86,15 +87,6 @@ namespace Charts.Tests {
 			Assert.Equal(SaveLayout(chart), SaveLayout(loaded));
 			Assert.Equal(json, ChartLayoutJsonSerializer.GenerateChartLayoutJson(loaded));
 			Assert.Equal(chart.GetClientObjectModel(), loaded.GetClientObjectModel());
-		}
-		class JavaScriptString {
-			readonly string value;
-			public JavaScriptString(string value) {
-				this.value = value;
-			}
-			public override string ToString() {
-				return DevExpress.XtraCharts.Native.JavaScriptObjectConverter.Default.ToString(value);
-			}
 		}
 	}
 }

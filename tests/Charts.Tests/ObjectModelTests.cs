@@ -136,17 +136,5 @@ namespace Charts.Tests {
 			Assert.Equal("[\"a\\\"b\\n<\\/script>\",1.5,NaN,new Date(2020,0,31,8,0,0,0),true,null,\"High\"]", text);
 			Assert.Equal("{\"x\":1,\"y\":[2]}", JavaScriptObjectConverter.Map.ToString(new List<object> { "x", 1, "y", new[] { 2 } }));
 		}
-		[Fact]
-		public void LayoutRoundTripGivesTheSameChart() {
-			MemoryStream saved = new MemoryStream();
-			CreateChart().SaveToStream(saved);
-			WebChartControl loaded = new WebChartControl();
-			loaded.Chart.LoadLayout(new MemoryStream(saved.ToArray()));
-			MemoryStream again = new MemoryStream();
-			loaded.SaveToStream(again);
-			Assert.Equal(Encoding.UTF8.GetString(saved.ToArray()), Encoding.UTF8.GetString(again.ToArray()));
-			Assert.IsType<TrendLine>(loaded.Chart.Series[0].Indicators[1]);
-			Assert.Equal(CreateChart().GetClientObjectModel(), loaded.GetClientObjectModel());
-		}
 	}
 }
