@@ -32,7 +32,6 @@ namespace DevExpress.XtraCharts {
 	public class TextOptions {
 		[XtraSerializableProperty]
 		public Color TextColor { get; set; }
-		public Font Font { get; set; }
 	}
 	public class SeriesLabelBase : ChartElement {
 	}

@@ -169,6 +169,7 @@ namespace DevExpress.XtraCharts.Native {
 		}
 	}
 	public class PatternParser {
+		static readonly string[] levels = { "V", "V1", "V2", "LV", "HV", "OV", "CV" };
 		readonly string pattern;
 		Series series;
 		SeriesPoint point;
@@ -182,17 +183,12 @@ namespace DevExpress.XtraCharts.Native {
 			point = (SeriesPoint)refinedPoint.SeriesPoint;
 		}
 		object GetValue(string name) {
-			switch (name) {
-				case "S": return series != null ? series.Name : null;
-				case "A": return point != null ? point.Argument : null;
-				case "V": case "V1": return point != null ? (object)point.GetValue(ValueLevel.Value) : null;
-				case "V2": return point != null ? (object)point.GetValue(ValueLevel.Value_2) : null;
-				case "LV": return point != null ? (object)point.GetValue(ValueLevel.Low) : null;
-				case "HV": return point != null ? (object)point.GetValue(ValueLevel.High) : null;
-				case "OV": return point != null ? (object)point.GetValue(ValueLevel.Open) : null;
-				case "CV": return point != null ? (object)point.GetValue(ValueLevel.Close) : null;
-				default: return null;
-			}
+			if (name == "S")
+				return series != null ? series.Name : null;
+			if (point == null)
+				return null;
+			int level = Array.IndexOf(levels, name);
+			return name == "A" ? point.Argument : level < 0 ? null : (object)point.GetValue((ValueLevel)level);
 		}
 		public string GetText() {
 			StringBuilder text = new StringBuilder();

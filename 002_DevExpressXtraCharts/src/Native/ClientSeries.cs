@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Text;
 using DevExpress.Charts.Native;
 using DevExpress.XtraCharts.Web;
@@ -15,18 +16,9 @@ namespace DevExpress.XtraCharts.Native {
 		public ClientSeries(Series series, WebChartControl chartControl) : base(series.Name) {
 			this.series = series;
 			Color? crosshairPointColor = CommonUtils.GetActualSeriesColor(series);
-			List<RefinedPoint> points = series.GetRefinedPoints();
-			clientPoints = new ClientChartElements(points.Count);
-			for (int i = 0; i < points.Count; i++)
-				clientPoints.Elements[i] = new ClientSeriesPoint(points[i], this, crosshairPointColor, chartControl);
+			clientPoints = ClientChart.CreateElements(series.GetRefinedPoints().Select(p => new ClientSeriesPoint(p, this, crosshairPointColor, chartControl)));
 			clientLabel = new ClientSeriesLabel(series.Label);
-			List<ClientIndicator> indicators = new List<ClientIndicator>();
-			foreach (Indicator indicator in series.Indicators) {
-				ClientIndicator clientIndicator = ClientIndicator.CreateInstance(indicator);
-				if (clientIndicator != null)
-					indicators.Add(clientIndicator);
-			}
-			clientIndicators = ClientChart.CreateElements(indicators);
+			clientIndicators = ClientChart.CreateElements(series.Indicators.Select(i => ClientIndicator.CreateInstance(i)).Where(i => i != null));
 		}
 		protected override void SerializeProperties(StringBuilder builder) {
 			base.SerializeProperties(builder);
@@ -58,8 +50,6 @@ namespace DevExpress.XtraCharts.Native {
 			base.SerializeProperties(builder);
 			if (!options.TextColor.IsEmpty)
 				SerializeProperty(builder, "tc", GetColorString(options.TextColor), false);
-			if (options.Font != null)
-				SerializeProperty(builder, "f", options.Font.SizeInPoints.ToString(System.Globalization.CultureInfo.InvariantCulture) + "pt " + options.Font.FontFamily.Name, false);
 		}
 	}
 	public class ClientCrosshairValueItem : ClientChartElement {
@@ -76,24 +66,7 @@ namespace DevExpress.XtraCharts.Native {
 	}
 	public static class ClientObjectModelHelper {
 		public static string ValueLevelToString(ValueLevel valueLevel) {
-			switch (valueLevel) {
-				case ValueLevel.Value:
-					return "Value";
-				case ValueLevel.Value_1:
-					return "Value_1";
-				case ValueLevel.Value_2:
-					return "Value_2";
-				case ValueLevel.Low:
-					return "Low";
-				case ValueLevel.High:
-					return "High";
-				case ValueLevel.Open:
-					return "Open";
-				case ValueLevel.Close:
-					return "Close";
-				default:
-					throw new DefaultSwitchException();
-			}
+			return valueLevel.ToString();
 		}
 	}
 	public class ClientChart : ClientChartElement {
@@ -105,25 +78,16 @@ namespace DevExpress.XtraCharts.Native {
 		protected override object InnerObject { get { return chart; } }
 		public ClientChart(WebChartControl chartControl) {
 			chart = chartControl.Chart;
-			List<ClientChartElementBase> titles = new List<ClientChartElementBase>();
-			foreach (DockableTitle title in chart.Titles)
-				titles.Add(new ClientTitle(title));
-			clientTitles = CreateElements(titles);
+			clientTitles = CreateElements(chart.Titles.Select(t => new ClientTitle(t)));
 			if (chart.Legend.Visible)
 				clientLegend = new ClientLegend(chart.Legend, chartControl);
-			List<ClientChartElementBase> series = new List<ClientChartElementBase>();
-			foreach (Series item in chart.Series)
-				series.Add(new ClientSeries(item, chartControl));
-			clientSeries = CreateElements(series);
-			List<ClientChartElementBase> paneTitles = new List<ClientChartElementBase>();
-			foreach (XYDiagramPane pane in chart.Panes)
-				paneTitles.Add(new ClientPaneTitle(pane.Title));
-			clientPaneTitles = CreateElements(paneTitles);
+			clientSeries = CreateElements(chart.Series.Select(s => new ClientSeries(s, chartControl)));
+			clientPaneTitles = CreateElements(chart.Panes.Select(p => new ClientPaneTitle(p.Title)));
 		}
-		internal static ClientChartElements CreateElements<T>(List<T> elements) where T : ClientChartElementBase {
-			ClientChartElements result = new ClientChartElements(elements.Count);
-			for (int i = 0; i < elements.Count; i++)
-				result.Elements[i] = elements[i];
+		internal static ClientChartElements CreateElements(IEnumerable<ClientChartElementBase> elements) {
+			ClientChartElementBase[] array = elements.ToArray();
+			ClientChartElements result = new ClientChartElements(array.Length);
+			array.CopyTo(result.Elements, 0);
 			return result;
 		}
 		protected override void SerializeProperties(StringBuilder builder) {
