@@ -12,7 +12,6 @@ namespace DevExpress.XtraTreeMap {
 	/// ToString is their name in Palettes.ListPalettes. A skin palette is rebuilt from the skin, so it is not written out.
 	/// </summary>
 	public class Palette : NotificationCollection<Color> {
-		static readonly Dictionary<string, Palette> predefined = new Dictionary<string, Palette>();
 		readonly string name;
 		readonly bool isFromSkin;
 		public bool IsEmpty { get { return Count == 0; } }
@@ -43,45 +42,39 @@ namespace DevExpress.XtraTreeMap {
 			return palette;
 		}
 		static Palette Predefined(string name, params Color[] colors) {
-			lock(predefined) {
-				Palette palette;
-				if(!predefined.TryGetValue(name, out palette)) {
-					palette = new Palette(name, false);
-					palette.AddRange(colors);
-					predefined.Add(name, palette);
-				}
-				return palette;
-			}
+			Palette palette = new Palette(name, false);
+			palette.AddRange(colors);
+			return palette;
 		}
-		public static Palette OfficePalette { get { return Predefined("Office", Color.SteelBlue, Color.IndianRed, Color.OliveDrab, Color.MediumPurple, Color.DarkCyan, Color.DarkOrange); } }
-		public static Palette Office2013Palette { get { return Predefined("Office 2013", Color.DodgerBlue, Color.OrangeRed, Color.DarkGray, Color.Gold, Color.RoyalBlue, Color.MediumSeaGreen); } }
-		public static Palette Office2016Palette { get { return Predefined("Office 2016", Color.CornflowerBlue, Color.Coral, Color.Silver, Color.Goldenrod, Color.SlateBlue, Color.YellowGreen); } }
-		public static Palette Office2019Palette { get { return Predefined("Office 2019", Color.RoyalBlue, Color.Tomato, Color.Gray, Color.Orange, Color.SteelBlue, Color.ForestGreen); } }
-		public static Palette DXTreeMapPalette { get { return Predefined("DXTreeMap", Color.Teal, Color.Crimson, Color.DarkKhaki, Color.Orchid, Color.CadetBlue, Color.Peru); } }
-		public static Palette ChameleonPalette { get { return Predefined("Chameleon", Color.LimeGreen, Color.Turquoise, Color.Gold, Color.DeepPink, Color.DarkViolet); } }
-		public static Palette InAFogPalette { get { return Predefined("In A Fog", Color.LightSlateGray, Color.Silver, Color.LightSteelBlue, Color.Gainsboro, Color.SlateGray); } }
-		public static Palette NatureColorsPalette { get { return Predefined("Nature Colors", Color.ForestGreen, Color.SaddleBrown, Color.SkyBlue, Color.Khaki, Color.OliveDrab); } }
-		public static Palette NorthernLightsPalette { get { return Predefined("Northern Lights", Color.MediumSpringGreen, Color.Turquoise, Color.MediumPurple, Color.DeepSkyBlue, Color.Indigo); } }
-		public static Palette PastelKitPalette { get { return Predefined("Pastel Kit", Color.LightPink, Color.PaleGreen, Color.LightSkyBlue, Color.PeachPuff, Color.Thistle); } }
-		public static Palette TerracottaPiePalette { get { return Predefined("Terracotta Pie", Color.Sienna, Color.Chocolate, Color.BurlyWood, Color.Peru, Color.RosyBrown); } }
-		public static Palette TheTreesPalette { get { return Predefined("The Trees", Color.DarkGreen, Color.SeaGreen, Color.DarkOliveGreen, Color.YellowGreen, Color.Tan); } }
-		public static Palette BlueWarmPalette { get { return Predefined("Blue Warm", Color.SteelBlue, Color.LightSkyBlue, Color.SlateBlue, Color.CadetBlue, Color.MidnightBlue); } }
-		public static Palette BluePalette { get { return Predefined("Blue", Color.Navy, Color.MediumBlue, Color.RoyalBlue, Color.DodgerBlue, Color.LightBlue); } }
-		public static Palette BlueIIPalette { get { return Predefined("Blue II", Color.DarkBlue, Color.SteelBlue, Color.CornflowerBlue, Color.PowderBlue, Color.LightSteelBlue); } }
-		public static Palette BlueGreenPalette { get { return Predefined("Blue Green", Color.Teal, Color.DarkCyan, Color.LightSeaGreen, Color.MediumAquamarine, Color.PaleTurquoise); } }
-		public static Palette GreenPalette { get { return Predefined("Green", Color.DarkGreen, Color.Green, Color.ForestGreen, Color.LimeGreen, Color.LightGreen); } }
-		public static Palette GreenYellowPalette { get { return Predefined("Green Yellow", Color.OliveDrab, Color.YellowGreen, Color.GreenYellow, Color.Khaki, Color.LemonChiffon); } }
-		public static Palette YellowPalette { get { return Predefined("Yellow", Color.Goldenrod, Color.Gold, Color.Yellow, Color.Khaki, Color.LightYellow); } }
-		public static Palette YellowOrangePalette { get { return Predefined("Yellow Orange", Color.DarkGoldenrod, Color.Orange, Color.Gold, Color.SandyBrown, Color.Moccasin); } }
-		public static Palette OrangePalette { get { return Predefined("Orange", Color.Chocolate, Color.DarkOrange, Color.Orange, Color.SandyBrown, Color.NavajoWhite); } }
-		public static Palette OrangeRedPalette { get { return Predefined("Orange Red", Color.OrangeRed, Color.DarkOrange, Color.Tomato, Color.Coral, Color.LightSalmon); } }
-		public static Palette RedOrangePalette { get { return Predefined("Red Orange", Color.DarkRed, Color.Firebrick, Color.OrangeRed, Color.Tomato, Color.Salmon); } }
-		public static Palette RedPalette { get { return Predefined("Red", Color.Maroon, Color.DarkRed, Color.Firebrick, Color.Red, Color.LightCoral); } }
-		public static Palette RedVioletPalette { get { return Predefined("Red Violet", Color.MediumVioletRed, Color.Crimson, Color.PaleVioletRed, Color.Orchid, Color.Plum); } }
-		public static Palette VioletPalette { get { return Predefined("Violet", Color.Indigo, Color.DarkViolet, Color.BlueViolet, Color.MediumOrchid, Color.Plum); } }
-		public static Palette VioletIIPalette { get { return Predefined("Violet II", Color.Purple, Color.DarkMagenta, Color.MediumPurple, Color.Violet, Color.Lavender); } }
-		public static Palette MarqueePalette { get { return Predefined("Marquee", Color.Gold, Color.Crimson, Color.DarkTurquoise, Color.SlateGray, Color.DarkOrange); } }
-		public static Palette SlipstreamPalette { get { return Predefined("Slipstream", Color.MediumSlateBlue, Color.DarkTurquoise, Color.LightCoral, Color.SlateGray, Color.Goldenrod); } }
+		public static readonly Palette OfficePalette = Predefined("Office", Color.SteelBlue, Color.IndianRed, Color.OliveDrab, Color.MediumPurple, Color.DarkCyan, Color.DarkOrange);
+		public static readonly Palette Office2013Palette = Predefined("Office 2013", Color.DodgerBlue, Color.OrangeRed, Color.DarkGray, Color.Gold, Color.RoyalBlue, Color.MediumSeaGreen);
+		public static readonly Palette Office2016Palette = Predefined("Office 2016", Color.CornflowerBlue, Color.Coral, Color.Silver, Color.Goldenrod, Color.SlateBlue, Color.YellowGreen);
+		public static readonly Palette Office2019Palette = Predefined("Office 2019", Color.RoyalBlue, Color.Tomato, Color.Gray, Color.Orange, Color.SteelBlue, Color.ForestGreen);
+		public static readonly Palette DXTreeMapPalette = Predefined("DXTreeMap", Color.Teal, Color.Crimson, Color.DarkKhaki, Color.Orchid, Color.CadetBlue, Color.Peru);
+		public static readonly Palette ChameleonPalette = Predefined("Chameleon", Color.LimeGreen, Color.Turquoise, Color.Gold, Color.DeepPink, Color.DarkViolet);
+		public static readonly Palette InAFogPalette = Predefined("In A Fog", Color.LightSlateGray, Color.Silver, Color.LightSteelBlue, Color.Gainsboro, Color.SlateGray);
+		public static readonly Palette NatureColorsPalette = Predefined("Nature Colors", Color.ForestGreen, Color.SaddleBrown, Color.SkyBlue, Color.Khaki, Color.OliveDrab);
+		public static readonly Palette NorthernLightsPalette = Predefined("Northern Lights", Color.MediumSpringGreen, Color.Turquoise, Color.MediumPurple, Color.DeepSkyBlue, Color.Indigo);
+		public static readonly Palette PastelKitPalette = Predefined("Pastel Kit", Color.LightPink, Color.PaleGreen, Color.LightSkyBlue, Color.PeachPuff, Color.Thistle);
+		public static readonly Palette TerracottaPiePalette = Predefined("Terracotta Pie", Color.Sienna, Color.Chocolate, Color.BurlyWood, Color.Peru, Color.RosyBrown);
+		public static readonly Palette TheTreesPalette = Predefined("The Trees", Color.DarkGreen, Color.SeaGreen, Color.DarkOliveGreen, Color.YellowGreen, Color.Tan);
+		public static readonly Palette BlueWarmPalette = Predefined("Blue Warm", Color.SteelBlue, Color.LightSkyBlue, Color.SlateBlue, Color.CadetBlue, Color.MidnightBlue);
+		public static readonly Palette BluePalette = Predefined("Blue", Color.Navy, Color.MediumBlue, Color.RoyalBlue, Color.DodgerBlue, Color.LightBlue);
+		public static readonly Palette BlueIIPalette = Predefined("Blue II", Color.DarkBlue, Color.SteelBlue, Color.CornflowerBlue, Color.PowderBlue, Color.LightSteelBlue);
+		public static readonly Palette BlueGreenPalette = Predefined("Blue Green", Color.Teal, Color.DarkCyan, Color.LightSeaGreen, Color.MediumAquamarine, Color.PaleTurquoise);
+		public static readonly Palette GreenPalette = Predefined("Green", Color.DarkGreen, Color.Green, Color.ForestGreen, Color.LimeGreen, Color.LightGreen);
+		public static readonly Palette GreenYellowPalette = Predefined("Green Yellow", Color.OliveDrab, Color.YellowGreen, Color.GreenYellow, Color.Khaki, Color.LemonChiffon);
+		public static readonly Palette YellowPalette = Predefined("Yellow", Color.Goldenrod, Color.Gold, Color.Yellow, Color.Khaki, Color.LightYellow);
+		public static readonly Palette YellowOrangePalette = Predefined("Yellow Orange", Color.DarkGoldenrod, Color.Orange, Color.Gold, Color.SandyBrown, Color.Moccasin);
+		public static readonly Palette OrangePalette = Predefined("Orange", Color.Chocolate, Color.DarkOrange, Color.Orange, Color.SandyBrown, Color.NavajoWhite);
+		public static readonly Palette OrangeRedPalette = Predefined("Orange Red", Color.OrangeRed, Color.DarkOrange, Color.Tomato, Color.Coral, Color.LightSalmon);
+		public static readonly Palette RedOrangePalette = Predefined("Red Orange", Color.DarkRed, Color.Firebrick, Color.OrangeRed, Color.Tomato, Color.Salmon);
+		public static readonly Palette RedPalette = Predefined("Red", Color.Maroon, Color.DarkRed, Color.Firebrick, Color.Red, Color.LightCoral);
+		public static readonly Palette RedVioletPalette = Predefined("Red Violet", Color.MediumVioletRed, Color.Crimson, Color.PaleVioletRed, Color.Orchid, Color.Plum);
+		public static readonly Palette VioletPalette = Predefined("Violet", Color.Indigo, Color.DarkViolet, Color.BlueViolet, Color.MediumOrchid, Color.Plum);
+		public static readonly Palette VioletIIPalette = Predefined("Violet II", Color.Purple, Color.DarkMagenta, Color.MediumPurple, Color.Violet, Color.Lavender);
+		public static readonly Palette MarqueePalette = Predefined("Marquee", Color.Gold, Color.Crimson, Color.DarkTurquoise, Color.SlateGray, Color.DarkOrange);
+		public static readonly Palette SlipstreamPalette = Predefined("Slipstream", Color.MediumSlateBlue, Color.DarkTurquoise, Color.LightCoral, Color.SlateGray, Color.Goldenrod);
 	}
 	public class SunburstItemGroupInfo : ItemGroupInfo {
 		public SunburstItemGroupInfo(int groupLevel, int maxGroupLevel, int groupIndex, int index, int itemCount, double minValue, double maxValue)

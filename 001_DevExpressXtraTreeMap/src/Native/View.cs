@@ -174,8 +174,6 @@ namespace DevExpress.XtraTreeMap.Native {
 	/// The view a ViewController drives: rebuilt from items, coloured, styled, laid out and rendered.
 	/// </summary>
 	public interface ITreeMapView {
-		IEnumerable<IInteractiveElement> InteractiveItems { get; }
-		IEnumerable<IHitTestableElement> HitTestableItems { get; }
 		void UpdateItems(IEnumerable<IHierarchicalItem> items);
 		void ColorizeItems(IColorizerController colorizerController);
 		void ApplyAppearance(IHierarchicalControlSkinProvider skinProvider);

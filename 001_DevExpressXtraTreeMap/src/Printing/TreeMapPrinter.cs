@@ -8,11 +8,7 @@ using DevExpress.XtraTreeMap.Native;
 
 namespace DevExpress.XtraTreeMap.Printing {
 	public class PrintOptions {
-		PrintSizeMode sizeMode = PrintSizeMode.Normal;
-		public PrintSizeMode SizeMode {
-			get { return sizeMode; }
-			set { sizeMode = value; }
-		}
+		public PrintSizeMode SizeMode { get; set; }
 	}
 	public class TreeMapPrinter {
 		const string DetailArea = "Detail";
@@ -33,16 +29,11 @@ namespace DevExpress.XtraTreeMap.Printing {
 					return new RectangleF(PointF.Empty, size);
 			}
 		}
-		PrintingSystem CreateDocument() {
-			PrintingSystem ps = new PrintingSystem();
-			PrintableComponentLink link = new PrintableComponentLink(ps);
-			link.Component = control;
-			link.CreateDocument();
-			return ps;
-		}
 		void Process(Action<PrintingSystem> action) {
-			using (PrintingSystem ps = CreateDocument())
+			using (PrintingSystem ps = new PrintingSystem()) {
+				new PrintableComponentLink(ps) { Component = control }.CreateDocument();
 				action(ps);
+			}
 		}
 		void ExportToFile(string filePath, Action<Stream> export) {
 			using (FileStream stream = File.Create(filePath))
@@ -69,8 +60,8 @@ namespace DevExpress.XtraTreeMap.Printing {
 		public bool HasPropertyEditor() { return false; }
 		public void Print() { Process(ps => ps.Print()); }
 		public void ShowPreview() { Process(ps => ps.ShowPreview()); }
-		public void ShowRibbonPreview() { Process(ps => ps.ShowRibbonPreview()); }
-		public void PrintDialog() { Process(ps => ps.PrintDlg()); }
+		public void ShowRibbonPreview() { ShowPreview(); }
+		public void PrintDialog() { Print(); }
 		public void ExportToPdf(string filePath) { ExportToFile(filePath, ExportToPdf); }
 		public void ExportToPdf(string filePath, PdfExportOptions options) { ExportToFile(filePath, stream => ExportToPdf(stream, options)); }
 		public void ExportToPdf(Stream stream) { ExportToPdf(stream, new PdfExportOptions()); }

@@ -35,7 +35,6 @@ namespace DevExpress.XtraPrinting {
 			this.printingSystem = printingSystem;
 		}
 		public IBasePrintable Component { get; set; }
-		public PrintingSystem PrintingSystem { get { return printingSystem; } }
 		public void CreateDocument() {
 			BrickGraphics graph = printingSystem.BeginDocument();
 			Component.Initialize(printingSystem, this);
@@ -46,7 +45,6 @@ namespace DevExpress.XtraPrinting {
 	public class PrintingSystem : IPrintingSystem, IDisposable {
 		public const int PageWidth = 850, PageHeight = 1100, PageMargin = 50, Dpi = 100;
 		Bitmap page;
-		public Image Page { get { return page; } }
 		internal BrickGraphics BeginDocument() {
 			Dispose();
 			page = new Bitmap(PageWidth, PageHeight);
@@ -68,16 +66,10 @@ namespace DevExpress.XtraPrinting {
 		public void Print() {
 			Printer.Print(page);
 		}
-		public void PrintDlg() {
-			Print();
-		}
 		public void ShowPreview() {
 			Form form = new Form() { Text = "Print Preview", ClientSize = new Size(PageWidth / 2, PageHeight / 2) };
 			form.Controls.Add(new PictureBox() { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, Image = (Image)page.Clone() });
 			form.Show();
-		}
-		public void ShowRibbonPreview() {
-			ShowPreview();
 		}
 		public void ExportToImage(Stream stream, ImageFormat format) {
 			page.Save(stream, format);
@@ -144,11 +136,9 @@ namespace DevExpress.XtraPrinting {
 				return string.IsNullOrEmpty(folder) ? Path.Combine(Path.GetTempPath(), "printer") : folder;
 			}
 		}
-		public static string Print(Image page) {
+		public static void Print(Image page) {
 			Directory.CreateDirectory(Folder);
-			string path = Path.Combine(Folder, "page-" + DateTime.Now.ToString("yyyyMMdd-HHmmss-") + Guid.NewGuid().ToString("N") + ".png");
-			page.Save(path, ImageFormat.Png);
-			return path;
+			page.Save(Path.Combine(Folder, "page-" + DateTime.Now.ToString("yyyyMMdd-HHmmss-") + Guid.NewGuid().ToString("N") + ".png"), ImageFormat.Png);
 		}
 	}
 }

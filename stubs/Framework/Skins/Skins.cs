@@ -7,38 +7,22 @@ namespace DevExpress.Skins {
 		string SkinName { get; }
 	}
 	public class SkinBorderThickness {
-		public SkinBorderThickness(int width) { Left = Top = Right = Bottom = width; }
-		public int Left { get; private set; }
-		public int Top { get; private set; }
-		public int Right { get; private set; }
-		public int Bottom { get; private set; }
+		public int Left { get { return 1; } }
 	}
 	public class SkinBorder {
-		readonly Color color;
-		public SkinBorder(Color color, int width) {
-			this.color = color;
-			Thin = new SkinBorderThickness(width);
-		}
-		public SkinBorderThickness Thin { get; private set; }
-		public Color GetLeft() { return color; }
+		public SkinBorderThickness Thin { get { return new SkinBorderThickness(); } }
+		public Color GetLeft() { return Color.Gray; }
 	}
 	public class SkinElement {
-		public SkinElement(string name) {
-			Name = name;
-			Border = new SkinBorder(Color.Gray, 1);
-		}
-		public string Name { get; private set; }
-		public SkinBorder Border { get; private set; }
+		public SkinBorder Border { get { return new SkinBorder(); } }
 	}
 	public class Skin {
-		public Skin(string name) { Name = name; }
-		public string Name { get; private set; }
-		public SkinElement this[string elementName] { get { return new SkinElement(elementName); } }
+		public SkinElement this[string elementName] { get { return new SkinElement(); } }
 	}
 	public static class GridSkins {
 		public const string SkinBorder = "Border";
 		public static Skin GetSkin(ISkinProvider provider) {
-			return new Skin(provider == null ? null : provider.SkinName);
+			return new Skin();
 		}
 	}
 	public static class TreeMapSkins {

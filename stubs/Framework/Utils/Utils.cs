@@ -32,13 +32,11 @@ namespace DevExpress.Utils {
 	}
 	[AttributeUsage(AttributeTargets.Class)]
 	public class DXToolboxItemAttribute : Attribute {
-		public DXToolboxItemAttribute(bool value) { Value = value; }
-		public bool Value { get; private set; }
+		public DXToolboxItemAttribute(bool value) { }
 	}
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ToolboxTabNameAttribute : Attribute {
-		public ToolboxTabNameAttribute(string tabName) { TabName = tabName; }
-		public string TabName { get; private set; }
+		public ToolboxTabNameAttribute(string tabName) { }
 	}
 
 	public enum CollectionChangedAction {
@@ -49,11 +47,7 @@ namespace DevExpress.Utils {
 	}
 	public class CollectionChangedEventArgs<T> : EventArgs {
 		public CollectionChangedEventArgs(CollectionChangedAction action, T element) {
-			Action = action;
-			Element = element;
 		}
-		public CollectionChangedAction Action { get; private set; }
-		public T Element { get; private set; }
 	}
 	public class CollectionChangingEventArgs<T> : CollectionChangedEventArgs<T> {
 		public CollectionChangingEventArgs(CollectionChangedAction action, T element) : base(action, element) { }
