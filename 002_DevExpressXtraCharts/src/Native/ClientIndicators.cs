@@ -1,157 +1,157 @@
 namespace DevExpress.XtraCharts.Native {
 	public class ClientRegressionLine : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "RL"; } }
-		public ClientRegressionLine(DevExpress.XtraCharts.RegressionLine indicator) :
+		public ClientRegressionLine(RegressionLine indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientSimpleMovingAverage : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "SMA"; } }
-		public ClientSimpleMovingAverage(DevExpress.XtraCharts.SimpleMovingAverage indicator) :
+		public ClientSimpleMovingAverage(SimpleMovingAverage indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientExponentialMovingAverage : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "EMA"; } }
-		public ClientExponentialMovingAverage(DevExpress.XtraCharts.ExponentialMovingAverage indicator) :
+		public ClientExponentialMovingAverage(ExponentialMovingAverage indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientWeightedMovingAverage : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "WMA"; } }
-		public ClientWeightedMovingAverage(DevExpress.XtraCharts.WeightedMovingAverage indicator) :
+		public ClientWeightedMovingAverage(WeightedMovingAverage indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientTriangularMovingAverage : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "TMA"; } }
-		public ClientTriangularMovingAverage(DevExpress.XtraCharts.TriangularMovingAverage indicator) :
+		public ClientTriangularMovingAverage(TriangularMovingAverage indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientTripleExponentialMovingAverageTema : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "TEMA"; } }
-		public ClientTripleExponentialMovingAverageTema(DevExpress.XtraCharts.TripleExponentialMovingAverageTema indicator) :
+		public ClientTripleExponentialMovingAverageTema(TripleExponentialMovingAverageTema indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientBollingerBands : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "BB"; } }
-		public ClientBollingerBands(DevExpress.XtraCharts.BollingerBands indicator) :
+		public ClientBollingerBands(BollingerBands indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientMedianPrice : ClientIndicator {
 		protected override string TypeName { get { return "MP"; } }
-		public ClientMedianPrice(DevExpress.XtraCharts.MedianPrice indicator) :
+		public ClientMedianPrice(MedianPrice indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientTypicalPrice : ClientIndicator {
 		protected override string TypeName { get { return "TP"; } }
-		public ClientTypicalPrice(DevExpress.XtraCharts.TypicalPrice indicator) :
+		public ClientTypicalPrice(TypicalPrice indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientWeightedClose : ClientIndicator {
 		protected override string TypeName { get { return "WC"; } }
-		public ClientWeightedClose(DevExpress.XtraCharts.WeightedClose indicator) :
+		public ClientWeightedClose(WeightedClose indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientAverageTrueRange : ClientIndicator {
 		protected override string TypeName { get { return "ATR"; } }
-		public ClientAverageTrueRange(DevExpress.XtraCharts.AverageTrueRange indicator) :
+		public ClientAverageTrueRange(AverageTrueRange indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientChaikinsVolatility : ClientIndicator {
 		protected override string TypeName { get { return "CHV"; } }
-		public ClientChaikinsVolatility(DevExpress.XtraCharts.ChaikinsVolatility indicator) :
+		public ClientChaikinsVolatility(ChaikinsVolatility indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientCommodityChannelIndex : ClientIndicator {
 		protected override string TypeName { get { return "CCI"; } }
-		public ClientCommodityChannelIndex(DevExpress.XtraCharts.CommodityChannelIndex indicator) :
+		public ClientCommodityChannelIndex(CommodityChannelIndex indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientDetrendedPriceOscillator : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "DPO"; } }
-		public ClientDetrendedPriceOscillator(DevExpress.XtraCharts.DetrendedPriceOscillator indicator) :
+		public ClientDetrendedPriceOscillator(DetrendedPriceOscillator indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientMassIndex : ClientIndicator {
 		protected override string TypeName { get { return "MI"; } }
-		public ClientMassIndex(DevExpress.XtraCharts.MassIndex indicator) :
+		public ClientMassIndex(MassIndex indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientMovingAverageConvergenceDivergence : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "MACD"; } }
-		public ClientMovingAverageConvergenceDivergence(DevExpress.XtraCharts.MovingAverageConvergenceDivergence indicator) :
+		public ClientMovingAverageConvergenceDivergence(MovingAverageConvergenceDivergence indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientRateOfChange : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "ROC"; } }
-		public ClientRateOfChange(DevExpress.XtraCharts.RateOfChange indicator) :
+		public ClientRateOfChange(RateOfChange indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientRelativeStrengthIndex : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "RSI"; } }
-		public ClientRelativeStrengthIndex(DevExpress.XtraCharts.RelativeStrengthIndex indicator) :
+		public ClientRelativeStrengthIndex(RelativeStrengthIndex indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientStandardDeviation : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "SD"; } }
-		public ClientStandardDeviation(DevExpress.XtraCharts.StandardDeviation indicator) :
+		public ClientStandardDeviation(StandardDeviation indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientTripleExponentialMovingAverageTrix : ClientSingleLevelIndicator {
 		protected override string TypeName { get { return "TRIX"; } }
-		public ClientTripleExponentialMovingAverageTrix(DevExpress.XtraCharts.TripleExponentialMovingAverageTrix indicator) :
+		public ClientTripleExponentialMovingAverageTrix(TripleExponentialMovingAverageTrix indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientWilliamsR : ClientIndicator {
 		protected override string TypeName { get { return "WR"; } }
-		public ClientWilliamsR(DevExpress.XtraCharts.WilliamsR indicator) :
+		public ClientWilliamsR(WilliamsR indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientFixedValueErrorBars : ClientIndicator {
 		protected override string TypeName { get { return "FVEB"; } }
-		public ClientFixedValueErrorBars(DevExpress.XtraCharts.FixedValueErrorBars indicator) :
+		public ClientFixedValueErrorBars(FixedValueErrorBars indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientPercentageErrorBars : ClientIndicator {
 		protected override string TypeName { get { return "PEB"; } }
-		public ClientPercentageErrorBars(DevExpress.XtraCharts.PercentageErrorBars indicator) :
+		public ClientPercentageErrorBars(PercentageErrorBars indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientStandardDeviationErrorBars : ClientIndicator {
 		protected override string TypeName { get { return "SDEB"; } }
-		public ClientStandardDeviationErrorBars(DevExpress.XtraCharts.StandardDeviationErrorBars indicator) :
+		public ClientStandardDeviationErrorBars(StandardDeviationErrorBars indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientStandardErrorBars : ClientIndicator {
 		protected override string TypeName { get { return "SEB"; } }
-		public ClientStandardErrorBars(DevExpress.XtraCharts.StandardErrorBars indicator) :
+		public ClientStandardErrorBars(StandardErrorBars indicator) :
 			base(indicator) {
 		}
 	}
 	public class ClientDataSourceBasedErrorBars : ClientIndicator {
 		protected override string TypeName { get { return "DSEB"; } }
-		public ClientDataSourceBasedErrorBars(DevExpress.XtraCharts.DataSourceBasedErrorBars indicator) :
+		public ClientDataSourceBasedErrorBars(DataSourceBasedErrorBars indicator) :
 			base(indicator) {
 		}
 	}
