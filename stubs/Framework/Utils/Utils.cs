@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 
@@ -59,24 +60,11 @@ namespace DevExpress.Utils {
 	/// A list that raises CollectionChanging before and CollectionChanged after each change; between BeginUpdate and
 	/// EndUpdate the changes are gathered into one Changed event.
 	/// </summary>
-	public class NotificationCollection<T> : IList<T> {
-		readonly List<T> items = new List<T>();
+	public class NotificationCollection<T> : Collection<T> {
 		int updateCount;
 		bool changedInUpdate;
 		public event CollectionChangingEventHandler<T> CollectionChanging;
 		public event CollectionChangedEventHandler<T> CollectionChanged;
-		public int Count { get { return items.Count; } }
-		public bool IsReadOnly { get { return false; } }
-		public T this[int index] {
-			get { return items[index]; }
-			set {
-				RaiseCollectionChanging(new CollectionChangingEventArgs<T>(CollectionChangedAction.Changed, value));
-				T old = items[index];
-				items[index] = value;
-				OnRemoveComplete(index, old);
-				OnInsertComplete(index, value);
-			}
-		}
 		public void BeginUpdate() {
 			updateCount++;
 		}
@@ -108,9 +96,6 @@ namespace DevExpress.Utils {
 			else if(CollectionChanged != null)
 				CollectionChanged(this, e);
 		}
-		public void Add(T item) {
-			Insert(items.Count, item);
-		}
 		public void AddRange(IEnumerable<T> collection) {
 			List<T> toAdd = new List<T>(collection);
 			if(toAdd.Count == 0)
@@ -121,47 +106,32 @@ namespace DevExpress.Utils {
 				Add(item);
 			EndUpdate();
 		}
-		public void Insert(int index, T item) {
+		protected override void InsertItem(int index, T item) {
 			RaiseCollectionChanging(new CollectionChangingEventArgs<T>(CollectionChangedAction.Add, item));
-			items.Insert(index, item);
+			base.InsertItem(index, item);
 			OnInsertComplete(index, item);
 		}
-		public void RemoveAt(int index) {
-			T item = items[index];
+		protected override void SetItem(int index, T item) {
+			RaiseCollectionChanging(new CollectionChangingEventArgs<T>(CollectionChangedAction.Changed, item));
+			T old = this[index];
+			base.SetItem(index, item);
+			OnRemoveComplete(index, old);
+			OnInsertComplete(index, item);
+		}
+		protected override void RemoveItem(int index) {
+			T item = this[index];
 			RaiseCollectionChanging(new CollectionChangingEventArgs<T>(CollectionChangedAction.Remove, item));
-			items.RemoveAt(index);
+			base.RemoveItem(index);
 			OnRemoveComplete(index, item);
 		}
-		public bool Remove(T item) {
-			int index = items.IndexOf(item);
-			if(index < 0)
-				return false;
-			RemoveAt(index);
-			return true;
-		}
-		public void Clear() {
-			if(items.Count == 0)
+		protected override void ClearItems() {
+			if(Count == 0)
 				return;
 			RaiseCollectionChanging(new CollectionChangingEventArgs<T>(CollectionChangedAction.Clear, default(T)));
 			if(!OnClear())
 				return;
-			items.Clear();
+			base.ClearItems();
 			RaiseCollectionChanged(new CollectionChangedEventArgs<T>(CollectionChangedAction.Clear, default(T)));
-		}
-		public int IndexOf(T item) {
-			return items.IndexOf(item);
-		}
-		public bool Contains(T item) {
-			return items.Contains(item);
-		}
-		public void CopyTo(T[] array, int arrayIndex) {
-			items.CopyTo(array, arrayIndex);
-		}
-		public IEnumerator<T> GetEnumerator() {
-			return items.GetEnumerator();
-		}
-		IEnumerator IEnumerable.GetEnumerator() {
-			return items.GetEnumerator();
 		}
 	}
 }
