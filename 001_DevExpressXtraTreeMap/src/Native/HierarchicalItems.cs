@@ -1,6 +1,5 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using DevExpress.TreeMap;
 using DevExpress.Utils;
 
@@ -68,19 +67,16 @@ namespace DevExpress.XtraTreeMap.Native {
 	/// Items of one level. Items get the collection's owner as their owner; each change raises CollectionChanged,
 	/// once for all changes between BeginUpdate and EndUpdate. AddInternal adds without an event.
 	/// </summary>
-	public abstract class HierarchicalItemCollectionBase<T> : IList<IHierarchicalItem>, IOwnedElement where T : IOwnedElement, IHierarchicalItem {
-		readonly List<T> items = new List<T>();
+	public abstract class HierarchicalItemCollectionBase<T> : Collection<T>, IList<IHierarchicalItem>, IOwnedElement where T : IOwnedElement, IHierarchicalItem {
 		HierarchicalElement owner;
 		int updateCount;
 		bool changedInUpdate;
 		public event CollectionChangedEventHandler<T> CollectionChanged;
-		public int Count { get { return items.Count; } }
-		public T this[int index] { get { return items[index]; } }
 		HierarchicalElement IOwnedElement.Owner {
 			get { return owner; }
 			set {
 				owner = value;
-				foreach(T item in items)
+				foreach(T item in Items)
 					item.Owner = value;
 			}
 		}
@@ -101,45 +97,30 @@ namespace DevExpress.XtraTreeMap.Native {
 		}
 		public void AddInternal(T item) {
 			item.Owner = owner;
-			items.Add(item);
+			Items.Add(item);
 		}
-		public void Add(T item) {
-			Insert(items.Count, item);
-		}
-		public void Insert(int index, T item) {
+		protected override void InsertItem(int index, T item) {
 			item.Owner = owner;
-			items.Insert(index, item);
+			base.InsertItem(index, item);
 			RaiseChanged(CollectionChangedAction.Add, item);
 		}
-		public bool Remove(T item) {
-			int index = items.IndexOf(item);
-			if(index < 0)
-				return false;
+		protected override void SetItem(int index, T item) {
 			RemoveAt(index);
-			return true;
+			Insert(index, item);
 		}
-		public void RemoveAt(int index) {
-			T item = items[index];
-			items.RemoveAt(index);
+		protected override void RemoveItem(int index) {
+			T item = this[index];
+			base.RemoveItem(index);
 			item.Owner = null;
 			RaiseChanged(CollectionChangedAction.Remove, item);
 		}
-		public void Clear() {
-			if(items.Count == 0)
+		protected override void ClearItems() {
+			if(Count == 0)
 				return;
-			foreach(T item in items)
+			foreach(T item in Items)
 				item.Owner = null;
-			items.Clear();
+			base.ClearItems();
 			RaiseChanged(CollectionChangedAction.Clear, default(T));
-		}
-		public int IndexOf(T item) {
-			return items.IndexOf(item);
-		}
-		public bool Contains(T item) {
-			return items.Contains(item);
-		}
-		public IEnumerator<T> GetEnumerator() {
-			return items.GetEnumerator();
 		}
 		/// <summary>
 		/// Replaces the items with clones of the source's items.
@@ -147,17 +128,14 @@ namespace DevExpress.XtraTreeMap.Native {
 		public void Assign(HierarchicalItemCollectionBase<T> source) {
 			BeginUpdate();
 			Clear();
-			foreach(T item in source.items)
+			foreach(T item in source)
 				Add((T)(object)((HierarchicalElement)(object)item).Clone());
 			EndUpdate();
 		}
 		#region IList<IHierarchicalItem>
 		IHierarchicalItem IList<IHierarchicalItem>.this[int index] {
-			get { return items[index]; }
-			set {
-				RemoveAt(index);
-				Insert(index, (T)value);
-			}
+			get { return this[index]; }
+			set { this[index] = (T)value; }
 		}
 		bool ICollection<IHierarchicalItem>.IsReadOnly { get { return false; } }
 		int IList<IHierarchicalItem>.IndexOf(IHierarchicalItem item) { return item is T ? IndexOf((T)item) : -1; }
@@ -166,15 +144,12 @@ namespace DevExpress.XtraTreeMap.Native {
 		bool ICollection<IHierarchicalItem>.Contains(IHierarchicalItem item) { return item is T && Contains((T)item); }
 		bool ICollection<IHierarchicalItem>.Remove(IHierarchicalItem item) { return item is T && Remove((T)item); }
 		void ICollection<IHierarchicalItem>.CopyTo(IHierarchicalItem[] array, int arrayIndex) {
-			foreach(T item in items)
+			foreach(T item in Items)
 				array[arrayIndex++] = item;
 		}
 		IEnumerator<IHierarchicalItem> IEnumerable<IHierarchicalItem>.GetEnumerator() {
-			foreach(T item in items)
+			foreach(T item in Items)
 				yield return item;
-		}
-		IEnumerator IEnumerable.GetEnumerator() {
-			return items.GetEnumerator();
 		}
 		#endregion
 	}
