@@ -71,7 +71,7 @@ namespace DevExpress.XtraCharts.Native {
 			WriteString(builder, name);
 			builder.Append(':');
 		}
-		internal static void WriteString(StringBuilder builder, string value) {
+		static void WriteString(StringBuilder builder, string value) {
 			builder.Append('"');
 			for (int i = 0; i < value.Length; i++) {
 				char c = value[i];

@@ -38,9 +38,7 @@ namespace DevExpress.XtraCharts.Web {
             writer.RenderEndTag();
             writer.AddAttribute(HtmlTextWriterAttribute.Type, "text/javascript");
             writer.RenderBeginTag(HtmlTextWriterTag.Script);
-            StringBuilder name = new StringBuilder("window[");
-            JavaScriptObjectConverter.WriteString(name, ClientID ?? string.Empty);
-            writer.Write(name.Append("] = ").Append(GetClientObjectModel()).Append(';').ToString());
+            writer.Write("window[" + JavaScriptObjectConverter.Default.ToString(ClientID ?? string.Empty) + "] = " + GetClientObjectModel() + ";");
             writer.RenderEndTag();
         }
     }
