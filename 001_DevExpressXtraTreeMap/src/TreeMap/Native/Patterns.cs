@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Text;
+using System.Text.RegularExpressions;
 
 namespace DevExpress.TreeMap.Native {
 	/// <summary>
@@ -29,7 +29,7 @@ namespace DevExpress.TreeMap.Native {
 		double TotalValue { get; }
 	}
 	/// <summary>
-	/// Replaces each "{L}", "{V}", "{TV}" (optionally "{V:format}") with its value from the holder's data providers;
+	/// Replaces each "{L}", "{V}", "{TV}" with its value from the holder's data providers;
 	/// other text, unknown placeholders included, is kept as written.
 	/// </summary>
 	public class PatternParser {
@@ -47,28 +47,7 @@ namespace DevExpress.TreeMap.Native {
 			context = values;
 		}
 		public string GetText() {
-			StringBuilder text = new StringBuilder();
-			int pos = 0;
-			while(pos < pattern.Length) {
-				int open = pattern.IndexOf('{', pos);
-				int close = open < 0 ? -1 : pattern.IndexOf('}', open);
-				if(close < 0) {
-					text.Append(pattern, pos, pattern.Length - pos);
-					break;
-				}
-				text.Append(pattern, pos, open - pos);
-				string placeholder = pattern.Substring(open + 1, close - open - 1);
-				int colon = placeholder.IndexOf(':');
-				PatternConstants constant;
-				if(names.TryGetValue(colon < 0 ? placeholder : placeholder.Substring(0, colon), out constant)) {
-					object value = holder.GetDataProvider(constant).GetValue(context);
-					text.Append(colon < 0 ? Convert.ToString(value, CultureInfo.CurrentCulture) : string.Format(CultureInfo.CurrentCulture, "{0:" + placeholder.Substring(colon + 1) + "}", value));
-				}
-				else
-					text.Append(pattern, open, close - open + 1);
-				pos = close + 1;
-			}
-			return text.ToString();
+			return Regex.Replace(pattern, @"\{(L|V|TV)\}", m => Convert.ToString(holder.GetDataProvider(names[m.Groups[1].Value]).GetValue(context), CultureInfo.CurrentCulture));
 		}
 	}
 	/// <summary>
