@@ -39,21 +39,15 @@ namespace DevExpress.Utils.Serializing {
 			SerializeCore(stream, props, appName);
 		}
 		/// <summary>
-		/// Loads each object from the key of its name, found at the top of what was read or one level below.
+		/// Loads each object from the key of its name under the document's root.
 		/// </summary>
 		public void DeserializeObjects(object root, XtraObjectInfo[] objects, Stream stream, string appName, object options) {
-			IXtraPropertyCollection props = DeserializeCore(stream, appName, objects);
-			foreach(XtraObjectInfo obj in objects) {
-				if(obj.Instance == null)
-					continue;
-				XtraPropertyInfo info = FindKey(props, obj.Name);
-				foreach(XtraPropertyInfo top in props) {
-					if(info == null && top.IsKey)
-						info = FindKey(top.ChildProperties, obj.Name);
+			foreach(XtraPropertyInfo top in DeserializeCore(stream, appName, objects))
+				foreach(XtraObjectInfo obj in objects) {
+					XtraPropertyInfo info = obj.Instance == null ? null : FindKey(top.ChildProperties, obj.Name);
+					if(info != null)
+						DeserializeProperties(obj.Instance, info.ChildProperties);
 				}
-				if(info != null)
-					DeserializeProperties(obj.Instance, info.ChildProperties);
-			}
 		}
 		/// <summary>
 		/// Writes the object's properties at the top level of the document.
