@@ -94,10 +94,11 @@ namespace DevExpress.XtraTreeMap {
 		protected ColorizerBehavior Behavior { get { return behavior; } }
 		[XtraSerializableProperty]
 		public string TypeNameSerializable { get { return behavior.TypeNameSerializable; } }
-		public bool CanColorizeItems { get { return ColorizerBehaviorHelper.WithDefaults(behavior).CanColorizeItems; } }
+		public bool CanColorizeItems { get { return behavior.CanColorizeItems; } }
 		public event ColorizerChangedEventHandler ColorizerChanged;
 		protected SunburstColorizerBase() {
 			behavior = CreateBehavior();
+			behavior.UpdateDefaults();
 			behavior.ColorizerChanged += OnBehaviorChanged;
 		}
 		protected abstract ColorizerBehavior CreateBehavior();
@@ -106,7 +107,7 @@ namespace DevExpress.XtraTreeMap {
 				ColorizerChanged(this, e);
 		}
 		public Color GetItemColor(ISunburstItem item, SunburstItemGroupInfo group) {
-			return ColorizerBehaviorHelper.WithDefaults(behavior).GetItemColor(item, group);
+			return behavior.GetItemColor(item, group);
 		}
 		public void UpdateDefaults() {
 			behavior.UpdateDefaults();
@@ -147,10 +148,11 @@ namespace DevExpress.XtraTreeMap {
 		protected ColorizerBehavior Behavior { get { return behavior; } }
 		[XtraSerializableProperty]
 		public string TypeNameSerializable { get { return behavior.TypeNameSerializable; } }
-		public bool CanColorizeItems { get { return ColorizerBehaviorHelper.WithDefaults(behavior).CanColorizeItems; } }
+		public bool CanColorizeItems { get { return behavior.CanColorizeItems; } }
 		public event ColorizerChangedEventHandler ColorizerChanged;
 		protected TreeMapColorizerBase() {
 			behavior = CreateBehavior();
+			behavior.UpdateDefaults();
 			behavior.ColorizerChanged += OnBehaviorChanged;
 		}
 		protected abstract ColorizerBehavior CreateBehavior();
@@ -159,7 +161,7 @@ namespace DevExpress.XtraTreeMap {
 				ColorizerChanged(this, e);
 		}
 		public Color GetItemColor(ITreeMapItem item, TreeMapItemGroupInfo group) {
-			return ColorizerBehaviorHelper.WithDefaults(behavior).GetItemColor(item, group);
+			return behavior.GetItemColor(item, group);
 		}
 		public void UpdateDefaults() {
 			behavior.UpdateDefaults();
@@ -329,17 +331,6 @@ namespace DevExpress.XtraTreeMap.Native {
 		public int ItemCount { get; private set; }
 		public double MinValue { get; private set; }
 		public double MaxValue { get; private set; }
-	}
-	static class ColorizerBehaviorHelper {
-		/// <summary>
-		/// A palette behavior without a palette of its own takes the default palette when it is first asked for colors.
-		/// </summary>
-		internal static ColorizerBehavior WithDefaults(ColorizerBehavior behavior) {
-			PaletteColorizerBehaviorBase paletteBehavior = behavior as PaletteColorizerBehaviorBase;
-			if(paletteBehavior != null && paletteBehavior.ActualPalette == null)
-				paletteBehavior.SetDefaultPalette();
-			return behavior;
-		}
 	}
 	public static class ColorizerCalculator {
 		/// <summary>
