@@ -1,8 +1,6 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing.Design;
 using DevExpress.Data.Helpers;
 using DevExpress.TreeMap;
 using DevExpress.Utils.Design;
@@ -109,27 +107,27 @@ namespace DevExpress.XtraTreeMap {
 			}
 		}
 		readonly FlatDataAdapterBehavior<TreeMapItem> behavior;
-		[DevExpressXtraTreeMapLocalizedDescription("TreeMapFlatDataAdapterDataSource"), Category("Data"), DefaultValue(null), AttributeProvider(typeof(IListSource))]
+		[DefaultValue(null), AttributeProvider(typeof(IListSource))]
 		public object DataSource {
 			get { return behavior.DataSource; }
 			set { behavior.DataSource = value; }
 		}
-		[DevExpressXtraTreeMapLocalizedDescription("TreeMapFlatDataAdapterDataMember"), Category("Data"), DefaultValue(""), XtraSerializableProperty]
+		[DefaultValue(""), XtraSerializableProperty]
 		public string DataMember {
 			get { return behavior.DataMember; }
 			set { behavior.DataMember = value; }
 		}
-		[DevExpressXtraTreeMapLocalizedDescription("TreeMapFlatDataAdapterValueDataMember"), Category("Data"), DefaultValue(""), XtraSerializableProperty, TypeConverter(typeof(MapColumnNameConverter))]
+		[DefaultValue(""), XtraSerializableProperty, TypeConverter(typeof(MapColumnNameConverter))]
 		public string ValueDataMember {
 			get { return behavior.ValueDataMember; }
 			set { behavior.ValueDataMember = value; }
 		}
-		[DevExpressXtraTreeMapLocalizedDescription("TreeMapFlatDataAdapterLabelDataMember"), Category("Data"), DefaultValue(""), XtraSerializableProperty, TypeConverter(typeof(MapColumnNameConverter))]
+		[DefaultValue(""), XtraSerializableProperty, TypeConverter(typeof(MapColumnNameConverter))]
 		public string LabelDataMember {
 			get { return behavior.LabelDataMember; }
 			set { behavior.LabelDataMember = value; }
 		}
-		[DevExpressXtraTreeMapLocalizedDescription("TreeMapFlatDataAdapterGroupDataMembers"), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), XtraSerializableProperty(XtraSerializationVisibility.Hidden)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public GroupDataMemberCollection GroupDataMembers { get { return behavior.GroupDataMembers; } }
 		[Browsable(false), EditorBrowsable(EditorBrowsableState.Never), NonTestableProperty, XtraSerializableProperty, DefaultValue("")]
 		public string GroupDataMembersSerializable {
@@ -169,12 +167,12 @@ namespace DevExpress.XtraTreeMap {
 	/// </summary>
 	public class TreeMapHierarchicalDataAdapter : TreeMapDataAdapterBase {
 		readonly TreeMapHierarchicalDataAdapterBehavior behavior;
-		[DevExpressXtraTreeMapLocalizedDescription("TreeMapHierarchicalDataAdapterDataSource"), Category("Data"), DefaultValue(null), AttributeProvider(typeof(IListSource))]
+		[DefaultValue(null), AttributeProvider(typeof(IListSource))]
 		public object DataSource {
 			get { return behavior.DataSource; }
 			set { behavior.DataSource = value; }
 		}
-		[DevExpressXtraTreeMapLocalizedDescription("TreeMapHierarchicalDataAdapterMappings"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content), XtraSerializableProperty(XtraSerializationVisibility.Collection, true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), XtraSerializableProperty(XtraSerializationVisibility.Collection, true)]
 		public IList<TreeMapHierarchicalDataMapping> Mappings { get { return behavior.Mappings; } }
 		bool ShouldSerializeMappings() { return behavior.ShouldSerializeMappings(); }
 		void ResetMappings() { behavior.ResetMappings(); }

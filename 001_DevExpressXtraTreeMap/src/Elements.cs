@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.TreeMap;
 using DevExpress.XtraTreeMap.Native;
 
 namespace DevExpress.XtraTreeMap {

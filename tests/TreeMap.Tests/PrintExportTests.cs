@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using DevExpress.TreeMap;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeMap;
 using NPOI.SS.UserModel;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using DevExpress.Skins;
-using DevExpress.XtraTreeMap.Native;
 
 namespace DevExpress.XtraTreeMap.Drawing {
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Globalization;
 using DevExpress.Data;
 using DevExpress.Data.Helpers;
 using DevExpress.TreeMap;
-using DevExpress.Utils;
 
 namespace DevExpress.XtraTreeMap.Native {
 	public interface ISupportUpdateHierarchicalData<TItem> where TItem : IOwnedElement, IHierarchicalItem {

@@ -534,36 +534,18 @@ namespace DevExpress.XtraTreeMap.Native {
 		public TreeMapItemLeafStyle LeafStyle { get { return leafStyle; } }
 		[XtraSerializableProperty(XtraSerializationVisibility.Content)]
 		public TreeMapItemGroupStyle GroupStyle { get { return groupStyle; } }
-		[XtraSerializableProperty]
-		public string GroupTextPattern {
-			get { return groupTextPattern; }
-			set {
-				if(groupTextPattern != value) {
-					groupTextPattern = value;
-					UpdateAppearance();
-				}
+		void Update<T>(ref T field, T value) {
+			if(!Equals(field, value)) {
+				field = value;
+				UpdateAppearance();
 			}
 		}
 		[XtraSerializableProperty]
-		public DefaultBoolean LeafBorderVisible {
-			get { return leafBorderVisible; }
-			set {
-				if(leafBorderVisible != value) {
-					leafBorderVisible = value;
-					UpdateAppearance();
-				}
-			}
-		}
+		public string GroupTextPattern { get { return groupTextPattern; } set { Update(ref groupTextPattern, value); } }
 		[XtraSerializableProperty]
-		public DefaultBoolean GroupBorderVisible {
-			get { return groupBorderVisible; }
-			set {
-				if(groupBorderVisible != value) {
-					groupBorderVisible = value;
-					UpdateAppearance();
-				}
-			}
-		}
+		public DefaultBoolean LeafBorderVisible { get { return leafBorderVisible; } set { Update(ref leafBorderVisible, value); } }
+		[XtraSerializableProperty]
+		public DefaultBoolean GroupBorderVisible { get { return groupBorderVisible; } set { Update(ref groupBorderVisible, value); } }
 		protected override bool NeedToCreateContentPropertyValue(XtraItemEventArgs e) {
 			return base.NeedToCreateContentPropertyValue(e) || e.Item.Name == "DataAdapter" || e.Item.Name == "Colorizer";
 		}
