@@ -17,24 +17,22 @@ namespace DevExpress.Utils.Serializing {
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class XtraSerializablePropertyAttribute : Attribute {
-		readonly XtraSerializationVisibility visibility;
 		public XtraSerializablePropertyAttribute() : this(XtraSerializationVisibility.Visible) { }
 		public XtraSerializablePropertyAttribute(XtraSerializationVisibility visibility) : this(visibility, false) { }
 		public XtraSerializablePropertyAttribute(XtraSerializationVisibility visibility, bool useCreateItem) {
-			this.visibility = visibility;
+			Visibility = visibility;
 		}
-		public XtraSerializationVisibility Visibility { get { return visibility; } }
+		public XtraSerializationVisibility Visibility { get; private set; }
 	}
 	[AttributeUsage(AttributeTargets.Class)]
 	public class SerializationContextAttribute : Attribute {
 		public SerializationContextAttribute(Type contextType) { }
 	}
 	public class XtraItemEventArgs : EventArgs {
-		readonly XtraPropertyInfo item;
 		public XtraItemEventArgs(XtraPropertyInfo item) {
-			this.item = item;
+			Item = item;
 		}
-		public XtraPropertyInfo Item { get { return item; } }
+		public XtraPropertyInfo Item { get; private set; }
 	}
 	public class XtraSetItemIndexEventArgs : XtraItemEventArgs {
 		public XtraSetItemIndexEventArgs(XtraPropertyInfo item) : base(item) { }
@@ -59,13 +57,11 @@ namespace DevExpress.Utils.Serializing {
 		void SetIndexCollectionItem(string propertyName, XtraSetItemIndexEventArgs e);
 	}
 	public class XtraObjectInfo {
-		readonly string name;
-		readonly object instance;
 		public XtraObjectInfo(string name, object instance) {
-			this.name = name;
-			this.instance = instance;
+			Name = name;
+			Instance = instance;
 		}
-		public string Name { get { return name; } }
-		public object Instance { get { return instance; } }
+		public string Name { get; private set; }
+		public object Instance { get; private set; }
 	}
 }

@@ -11,21 +11,18 @@ namespace DevExpress.Utils.Serializing.Helpers {
 	/// One property: a plain value, or (IsKey) a nested object or collection whose parts are ChildProperties.
 	/// </summary>
 	public class XtraPropertyInfo {
-		readonly string name;
-		readonly Type propertyType;
-		readonly bool isKey;
-		readonly XtraPropertyCollection childProperties = new XtraPropertyCollection();
 		public XtraPropertyInfo(string name, Type propertyType, object val, bool isKey) {
-			this.name = name;
-			this.propertyType = propertyType;
-			this.isKey = isKey;
+			Name = name;
+			PropertyType = propertyType;
+			IsKey = isKey;
 			Value = val;
+			ChildProperties = new XtraPropertyCollection();
 		}
-		public string Name { get { return name; } }
+		public string Name { get; private set; }
 		public object Value { get; set; }
-		public Type PropertyType { get { return propertyType; } }
-		public bool IsKey { get { return isKey; } }
-		public IXtraPropertyCollection ChildProperties { get { return childProperties; } }
+		public Type PropertyType { get; private set; }
+		public bool IsKey { get; private set; }
+		public IXtraPropertyCollection ChildProperties { get; private set; }
 		/// <summary>
 		/// The value as the given type: PropertyType when the given one is object; a string goes through the converter.
 		/// </summary>
