@@ -1,7 +1,9 @@
 // Stand-in for the chart engine's shared core (DevExpress.Charts.Native): owned elements, indicators' and
-// points' interfaces, and the refined point the engine builds from a series point.
+// points' interfaces, and the refined point the engine builds from a series point (with its side-by-side bar's
+// width and offset: the chart's bar series share the view's bar width, beside each other, centred on the argument).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Native;
 
@@ -60,13 +62,23 @@ namespace DevExpress.Charts.Native {
 	public interface IBarSeriesView {
 		double BarWidth { get; }
 	}
-	public class RefinedPoint : IFullStackedPoint, IStackedPoint, IPiePoint {
+	public class RefinedPoint : IFullStackedPoint, IStackedPoint, IPiePoint, ISideBySidePoint {
 		readonly SeriesPoint point;
 		public ISeriesPoint SeriesPoint { get { return point; } }
 		public Series Series { get; private set; }
 		public RefinedPoint(SeriesPoint point, Series series) {
 			this.point = point;
 			Series = series;
+		}
+		double ISideBySidePoint.Offset { get { double width; return GetSideBySideOffset(out width); } }
+		double ISideBySidePoint.FixedOffset { get { return 0; } }
+		double ISideBySidePoint.BarWidth { get { double width; GetSideBySideOffset(out width); return width; } }
+		double GetSideBySideOffset(out double width) {
+			Chart chart = Series.Owner as Chart;
+			List<Series> bars = chart == null ? new List<Series> { Series } : chart.Series.Where(s => s.View is ISideBySideBarSeriesView).ToList();
+			int index = bars.IndexOf(Series);
+			width = index < 0 ? 0 : ((IBarSeriesView)Series.View).BarWidth / bars.Count;
+			return width * (index - (bars.Count - 1) / 2.0);
 		}
 		double IFullStackedPoint.TotalValue { get { return double.NaN; } }
 		double IStackedPoint.TotalValue { get { return double.NaN; } }

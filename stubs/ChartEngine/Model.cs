@@ -44,12 +44,21 @@ namespace DevExpress.XtraCharts {
 			return GetType() == view.GetType() || (this is IXYSeriesView && view is IXYSeriesView);
 		}
 	}
-	public class LineSeriesView : SeriesViewBase, IXYSeriesView {
+	public abstract class XYSeriesViewBase : SeriesViewBase, IXYSeriesView {
 		[XtraSerializableProperty]
 		public string CrosshairLabelPattern { get; set; }
 		CrosshairConverter IXYSeriesView.CrosshairConverter { get { return new CrosshairConverter("{S}: {V}"); } }
 		IEnumerable<double> IXYSeriesView.GetCrosshairValues(RefinedPoint refinedPoint) {
 			return refinedPoint.SeriesPoint.UserValues;
+		}
+	}
+	public class LineSeriesView : XYSeriesViewBase {
+	}
+	public class SideBySideBarSeriesView : XYSeriesViewBase, IBarSeriesView, ISideBySideBarSeriesView {
+		[XtraSerializableProperty]
+		public double BarWidth { get; set; }
+		public SideBySideBarSeriesView() {
+			BarWidth = 0.6;
 		}
 	}
 	public class PieSeriesView : SeriesViewBase {

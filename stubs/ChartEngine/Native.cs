@@ -95,7 +95,7 @@ namespace DevExpress.XtraCharts.Native {
 		}
 		public static bool GetIndicatorActualCrosshairEnabled(Indicator indicator) {
 			Chart chart = GetChart(indicator);
-			return indicator.CrosshairEnabled && chart != null && chart.ActualCrosshairEnabled;
+			return indicator.Visible && indicator.CrosshairEnabled && chart != null && chart.ActualCrosshairEnabled;
 		}
 		public static CrosshairDataList GetCrosshairSortedData(Indicator indicator) {
 			double[] values = indicator.CalculateValues();

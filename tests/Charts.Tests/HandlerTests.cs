@@ -35,7 +35,9 @@ namespace Charts.Tests {
 			line.Points.Add(new SeriesPoint(new DateTime(2020, 2, 1), 4.25));
 			line.Indicators.Add(new TrendLine { Name = "T" });
 			control.Chart.Series.Add(line);
-			control.Chart.Series.Add(new Series("Line 2", new LineSeriesView()));
+			Series bar = new Series("Bar", new SideBySideBarSeriesView { BarWidth = 0.5 });
+			bar.Points.Add(new SeriesPoint(new DateTime(2020, 1, 1), 2.0));
+			control.Chart.Series.Add(bar);
 			Series pie = new Series("Pie", new PieSeriesView());
 			pie.Points.Add(new SeriesPoint("A", 1.0));
 			control.Chart.Series.Add(pie);

@@ -93,6 +93,27 @@ namespace Charts.Tests {
 			Assert.Equal(new[] { "n", "tn", "vl" }, average.Keys.OrderBy(k => k, StringComparer.Ordinal));
 		}
 		[Fact]
+		public void IndicatorWithCrosshairOffTellsTheBrowserSo() {
+			WebChartControl control = CreateChart();
+			control.Chart.Series[0].Indicators[0].CrosshairEnabled = false;
+			Dictionary<string, object> average = Item(Item(Parse(control.GetClientObjectModel())["s"], 0)["i"], 0);
+			Assert.Equal(false, average["ace"]);
+			Assert.False(average.ContainsKey("clp"));
+		}
+		[Fact]
+		public void SideBySideBarsShareTheBarWidthCentredOnTheirArgument() {
+			WebChartControl control = new WebChartControl();
+			foreach (Series series in new[] { new Series("A", new SideBySideBarSeriesView { BarWidth = 0.8 }), new Series("Line", new LineSeriesView()), new Series("B", new SideBySideBarSeriesView { BarWidth = 0.8 }) }) {
+				series.Points.Add(new SeriesPoint(1, 5.0));
+				control.Chart.Series.Add(series);
+			}
+			object[] series3 = (object[])Parse(control.GetClientObjectModel())["s"];
+			Dictionary<string, object>[] points = series3.Select(s => Item(((Dictionary<string, object>)s)["p"], 0)).ToArray();
+			Assert.Equal(new[] { -0.2, 0.4, 0.0 }, new[] { "o", "bw", "fo" }.Select(k => Convert.ToDouble(points[0][k])));
+			Assert.Equal(new[] { 0.2, 0.4, 0.0 }, new[] { "o", "bw", "fo" }.Select(k => Convert.ToDouble(points[2][k])));
+			Assert.False(points[1].ContainsKey("o") || points[1].ContainsKey("bw") || points[1].ContainsKey("fo"));
+		}
+		[Fact]
 		public void EachIndicatorKindGetsItsClientClassAndTypeTag() {
 			string[] tags = { "RegressionLine RL", "TrendLine TL", "FibonacciIndicator FI", "SimpleMovingAverage SMA", "ExponentialMovingAverage EMA",
 				"WeightedMovingAverage WMA", "TriangularMovingAverage TMA", "TripleExponentialMovingAverageTema TEMA", "BollingerBands BB", "MedianPrice MP",

@@ -156,8 +156,8 @@ namespace DevExpress.XtraCharts.Native {
 			if (Chart.ActualCrosshairEnabled) {
 				bool actualCrosshairEnabled = CommonUtils.GetIndicatorActualCrosshairEnabled(indicator);
 				IIndicator iindicator = indicator;
-				SerializeProperty(builder, "ace", iindicator.Visible, false);
-				if (iindicator.Visible)
+				SerializeProperty(builder, "ace", actualCrosshairEnabled, false);
+				if (actualCrosshairEnabled)
 					SerializeIndicatorProperties(builder, iindicator);
 			}
 		}
