@@ -244,7 +244,7 @@ namespace DevExpress.XtraTreeMap {
 			set { RangeBehavior.RangeStopsSerializable = value; }
 		}
 		protected override ColorizerBehavior CreateBehavior() {
-			return new RangeColorizerBehavior(this, false);
+			return new RangeColorizerBehavior(this, true);
 		}
 		protected override TreeMapElement CreateObjectForClone() {
 			return new TreeMapRangeColorizer();

@@ -60,7 +60,9 @@ namespace TreeMap.Tests {
 		public void RangeColorizerGivesThePaletteColorOfTheRange() {
 			TreeMapRangeColorizer colorizer = new TreeMapRangeColorizer { Palette = RGB() };
 			colorizer.RangeStops.AddRange(new double[] { 1, 3, 4 });
-			Assert.Equal(Argb(Color.Red, Color.Red, Color.Empty, Color.Green), Colorize(colorizer).Take(4));
+			Assert.Equal(Argb(Color.Red, Color.Red, Color.Empty, Color.Green, Color.Empty, Color.Empty), Colorize(colorizer));
+			colorizer.GroupColor = Color.Yellow;
+			Assert.Equal(Argb(Color.Red, Color.Red, Color.Empty, Color.Green, Color.Yellow, Color.Yellow), Colorize(colorizer));
 			Assert.Equal(Color.Empty, ColorizerCalculator.GetItemColor(0.5, colorizer.RangeStops, RGB()));
 		}
 		[Fact]

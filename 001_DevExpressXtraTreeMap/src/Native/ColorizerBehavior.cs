@@ -303,6 +303,8 @@ namespace DevExpress.XtraTreeMap.Native {
 			RaiseColorizerChanged();
 		}
 		protected override Color GetItemColorCore(IHierarchicalItem item, IItemGroupInfo group) {
+			if (TreeMapItemHelper.IsGroupItem(item))
+				return groupColor == Color.Transparent ? Color.Empty : groupColor;
 			return ColorizerCalculator.GetItemColor(item.Value, RangeStops, ActualPalette);
 		}
 		public void Assign(RangeColorizerBehavior behavior) {
