@@ -141,7 +141,8 @@ namespace DevExpress.XtraTreeMap {
 		}
 	}
 	/// <summary>
-	/// The tree map's twin of SunburstColorizerBase. Tree map colorizers leave groups to the group style.
+	/// The tree map's twin of SunburstColorizerBase. Tree map colorizers leave groups to the group style, except
+	/// the range colorizer once its GroupColor is set.
 	/// </summary>
 	public abstract class TreeMapColorizerBase : TreeMapElement, ITreeMapColorizer, ISupportPropertyChanged {
 		readonly ColorizerBehavior behavior;
