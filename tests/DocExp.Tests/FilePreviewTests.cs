@@ -42,6 +42,12 @@ namespace DocExp.Tests
                 bitmap.Save(path, ImageFormat.Png);
             var preview = Assert.IsType<ImagePreview>(Preview(path, GroupTypes.File).Controls[0]);
             Assert.Equal(new Size(3, 2), preview.Image.Size);
+            Image first = preview.Image;
+            preview.Preview(path);
+            Image second = preview.Image;
+            preview.Dispose();
+            Assert.Throws<ArgumentException>(() => first.Width);
+            Assert.Throws<ArgumentException>(() => second.Width);
         }
 
         [Theory]

@@ -75,11 +75,11 @@ namespace DocExp.Tests
         }
 
         [Fact]
-        public void PreviewOfAFileWithoutPreviewControlLeavesTheExplorerRunning()
+        public void PreviewOfAFileWithoutPreviewControlSaysSoAndLeavesTheExplorerRunning()
         {
             form.RunDefaultAction(Row("notes.txt"));
             form.RunDefaultAction(Row("manual.pdf"));
-            Assert.Empty(form.PreviewPane.Controls);
+            Assert.Equal("Preview not Available", Assert.IsType<Label>(Assert.Single(form.PreviewPane.Controls)).Text);
             form.RunDefaultAction(Row("letters"));
             Assert.Equal(2, form.ExplorerList.Items.Count);
         }

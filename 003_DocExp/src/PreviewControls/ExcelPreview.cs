@@ -10,12 +10,22 @@ namespace DocExp.PreviewControls
 {
     public class ExcelPreview : WebBrowser, DocExp.Interfaces.IPreview
     {
+        string _htmlPath;
+
         public void Preview(string path)
         {
             Guid g = Guid.NewGuid();
 
             ConvertDocument(g, path);
-            this.Url = new Uri(System.IO.Path.GetFullPath(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + g.ToString() + ".html"));
+            _htmlPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), g.ToString() + ".html"));
+            this.Url = new Uri(_htmlPath);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing && _htmlPath != null)
+                System.IO.File.Delete(_htmlPath);
         }
 
         private void ConvertDocument(Guid g, string fileName)
@@ -36,7 +46,7 @@ namespace DocExp.PreviewControls
                 Workbook doc = excelDocument.Workbooks.Open(fileName, missing, falseValue, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
 
                 // 3. saves as the HTML file
-                object tmpPath = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + g.ToString() + ".html";
+                object tmpPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), g.ToString() + ".html");
 
                 object fileFormat = XlFileFormat.xlHtml;
 

@@ -19,6 +19,7 @@ namespace DocExp.PreviewControls
         public FilePreview(IContainer container)
         {
             container.Add(this);
+            this.GroupType = GroupTypes.File;
         }
 
         public String FilePath
@@ -99,6 +100,9 @@ namespace DocExp.PreviewControls
                             TextPreview defPrev = new TextPreview();
                             previewType = defPrev.GetType();
                             break;
+                        default:
+                            targetControl.Controls.Add(NoPreview());
+                            return;
                     }
 
                     var obj = (DocExp.Interfaces.IPreview)Activator.CreateInstance(previewType);

@@ -11,12 +11,22 @@ namespace DocExp.PreviewControls
 {
     public class PowerPointPreview : WebBrowser, DocExp.Interfaces.IPreview
     {
+        string _htmlPath;
+
         public void Preview(string path)
         {
             Guid g = Guid.NewGuid();
 
             ConvertDocument(g, path);
-                    this.Url = new Uri(System.IO.Path.GetFullPath(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + g.ToString() + ".html"));
+                    _htmlPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), g.ToString() + ".html"));
+                    this.Url = new Uri(_htmlPath);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing && _htmlPath != null)
+                System.IO.File.Delete(_htmlPath);
         }
 
         private void ConvertDocument(Guid g, string fileName)
@@ -39,7 +49,7 @@ namespace DocExp.PreviewControls
                 Presentation doc = pptApplication.Presentations.Open(fileName, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse);
 
                 // 3. saves as the HTML file
-                tmpPath = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + g.ToString() + ".html";
+                tmpPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), g.ToString() + ".html");
                 doc.SaveAs(tmpPath, Microsoft.Office.Interop.PowerPoint.PpSaveAsFileType.ppSaveAsHTML, Microsoft.Office.Core.MsoTriState.msoFalse);
             }
             finally
