@@ -128,7 +128,7 @@ namespace DevExpress.XtraTreeMap {
 		}
 		bool ShouldSerializePalette() { return PaletteBehavior.ShouldSerializePalette(); }
 		protected override ColorizerBehavior CreateBehavior() {
-			return new PaletteColorizerBehavior(this, true, false);
+			return new PaletteColorizerBehavior(this, true, true);
 		}
 		protected override SunburstElement CreateObjectForClone() {
 			return new SunburstPaletteColorizer();
@@ -188,7 +188,7 @@ namespace DevExpress.XtraTreeMap {
 			set { PaletteBehavior.VaryColorInGroup = value; }
 		}
 		protected override ColorizerBehavior CreateBehavior() {
-			return new PaletteColorizerBehavior(this, false, false);
+			return new PaletteColorizerBehavior(this, false, true);
 		}
 		protected override TreeMapElement CreateObjectForClone() {
 			return new TreeMapPaletteColorizer();

@@ -47,7 +47,7 @@ namespace TreeMap.Tests {
 		public void PaletteColorizerColorsByItemOrByGroup() {
 			Color none = Color.Empty;
 			Assert.Equal(Argb(Color.Red, Color.Green, Color.Blue, Color.Red, none, none), Colorize(new TreeMapPaletteColorizer { Palette = RGB() }));
-			Assert.Equal(Argb(Color.Red, Color.Red, Color.Red, Color.Green, none, none), Colorize(new TreeMapPaletteColorizer { Palette = RGB(), VaryColorInGroup = true }));
+			Assert.Equal(Argb(Color.Red, Color.Red, Color.Red, Color.Green, none, none), Colorize(new TreeMapPaletteColorizer { Palette = RGB(), VaryColorInGroup = false }));
 		}
 		[Fact]
 		public void GradientColorizerMixesByValueAmongSiblings() {
@@ -102,8 +102,8 @@ namespace TreeMap.Tests {
 			Assert.Equal(1, count);
 			colorizer.Palette.Add(Color.Black);
 			Assert.Equal(2, count);
-			colorizer.VaryColorInGroup = true;
-			colorizer.VaryColorInGroup = true;
+			colorizer.VaryColorInGroup = false;
+			colorizer.VaryColorInGroup = false;
 			Assert.Equal(3, count);
 		}
 	}

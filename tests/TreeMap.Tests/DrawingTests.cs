@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -93,6 +94,16 @@ namespace TreeMap.Tests {
 			Assert.Equal(Color.Red.ToArgb(), Draw(sunburst).GetPixel(outerRingOfX.X, outerRingOfX.Y).ToArgb());
 			sunburst.MaxVisibleLevel = 1;
 			Assert.Equal(Color.Lime.ToArgb(), Draw(sunburst).GetPixel(outerRingOfX.X, outerRingOfX.Y).ToArgb());
+		}
+		[Fact]
+		public void ResetColorizerRedrawsWithTheDefaultColorizerAndFollowsItsChanges() {
+			SunburstControl sunburst = Sunburst(new SunburstItem(1, "a"));
+			sunburst.Colorizer = new SunburstPaletteColorizer { Palette = new Palette { Color.Red } };
+			Assert.Equal(Color.Red.ToArgb(), Draw(sunburst).GetPixel(150, 30).ToArgb());
+			TypeDescriptor.GetProperties(sunburst)["Colorizer"].ResetValue(sunburst);
+			Assert.NotEqual(Color.Red.ToArgb(), Draw(sunburst).GetPixel(150, 30).ToArgb());
+			((SunburstPaletteColorizer)sunburst.Colorizer).Palette = new Palette { Color.Blue };
+			Assert.Equal(Color.Blue.ToArgb(), Draw(sunburst).GetPixel(150, 30).ToArgb());
 		}
 		[Fact]
 		public void HoleRadiusPercentOutsideZeroToHundredThrows() {

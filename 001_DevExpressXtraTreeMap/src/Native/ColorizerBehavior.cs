@@ -249,7 +249,7 @@ namespace DevExpress.XtraTreeMap.Native {
 			this.varyColorInGroup = defaultVaryColorInGroup;
 		}
 		protected override Color GetItemColorCore(IHierarchicalItem item, IItemGroupInfo group) {
-			if (!VaryColorInGroup)
+			if (VaryColorInGroup)
 				return ActualPalette.GetColor(group.ItemIndex);
 			return ActualPalette.GetColor(group.GroupIndex);
 		}
@@ -260,7 +260,7 @@ namespace DevExpress.XtraTreeMap.Native {
 			VaryColorInGroup = defaultVaryColorInGroup;
 		}
 		public override bool ShouldSerialize() {
-			return varyColorInGroup || base.ShouldSerialize();
+			return ShouldSerializeVaryColorInGroup() || base.ShouldSerialize();
 		}
 		public void Assign(PaletteColorizerBehavior behavior) {
 			base.Assign(behavior);

@@ -285,17 +285,18 @@ namespace DevExpress.XtraTreeMap.Native
 			XtraSerializingHelper.SaveLayoutToStream(this, stream);
 		}
 		public void LoadLayout(Stream stream) {
-			HierarchicalElement obj = CreateObjectForCloneCore();
-			try {
-				XtraSerializingHelper.LoadLayoutFromStream((InnerHierarchicalControlBase)obj, stream);
-			}
-			catch (XmlException) {
-				throw new Exception("The specified XML file can't be opened,\n" +
+			using (HierarchicalElement obj = CreateObjectForCloneCore()) {
+				try {
+					XtraSerializingHelper.LoadLayoutFromStream((InnerHierarchicalControlBase)obj, stream);
+				}
+				catch (XmlException) {
+					throw new Exception("The specified XML file can't be opened,\n" +
 "because it is either not a supported file type,\n" + "or because the file has been damaged.");
+				}
+				container.Changing();
+				AssignCore(obj);
+				container.Changed();
 			}
-			container.Changing();
-			AssignCore(obj);
-			container.Changed();
 		}
 		public void SetClientRectangle(Rectangle bounds) {
 			this.clientRectangle = bounds;

@@ -227,6 +227,7 @@ namespace DevExpress.XtraTreeMap.Native {
 				startAngle = sunburst.startAngle;
 				sweepDirection = sunburst.sweepDirection;
 				highlightMode = sunburst.highlightMode;
+				UpdateInteractionController();
 				holeRadiusPercent = sunburst.holeRadiusPercent;
 				maxVisibleLevel = sunburst.maxVisibleLevel;
 				style.Assign(sunburst.style);

@@ -61,7 +61,7 @@ namespace DevExpress.XtraTreeMap.Native {
 			return (colorizer != defaultColorizer) || (defaultColorizer.Palette != null);
 		}
 		public void ResetColorizer() {
-			this.colorizer = defaultColorizer;
+			Colorizer = defaultColorizer;
 		}
 	}
 }

@@ -408,6 +408,7 @@ namespace DevExpress.XtraTreeMap.Native {
             foreach (SunburstItemViewData item in viewDataCollection)
                 item.SelectionChanged -= OnSelectionChanged;
             viewDataCollection.Clear();
+            selectedNodeCount = 0;
         }
 
         public IEnumerator<SunburstItemViewData> GetEnumerator() {
@@ -716,6 +717,7 @@ namespace DevExpress.XtraTreeMap.Native {
             foreach (TreeMapItemViewData item in viewDataCollection)
                 item.SelectionChanged -= OnSelectionChanged;
             viewDataCollection.Clear();
+            selectedNodeCount = 0;
         }
         public IEnumerator<TreeMapItemViewData> GetEnumerator() {
             return viewDataCollection.GetEnumerator();

@@ -43,7 +43,6 @@ namespace DevExpress.XtraTreeMap.Native {
 		}
 		public static void SaveLayoutToStream(InnerHierarchicalControlBase hierarchicalControl, Stream stream) {
 			List<XtraObjectInfo> objectsInfo = CreateSerializeInfo(hierarchicalControl);
-			objectsInfo.Add(new XtraObjectInfo("", null));
 			XtraSerializer serializer = new TreeMapXmlSerializer();
 			serializer.SerializeObjects(hierarchicalControl, objectsInfo.ToArray(), stream, "", null);
 		}
