@@ -11,7 +11,7 @@ namespace DevExpress.XtraTreeMap.Native {
 	/// </summary>
 	public abstract class BaseRenderStrategy {
 		public abstract bool GetUseHighlighting(bool useHighlighting);
-		public abstract Color CetColorWithTransparency(Color backColor, Color forwardColor);
+		public abstract Color GetColorWithTransparency(Color backColor, Color forwardColor);
 	}
 	/// <summary>
 	/// Passes the highlight flag and the overlay color through unchanged.
@@ -20,7 +20,7 @@ namespace DevExpress.XtraTreeMap.Native {
 		public override bool GetUseHighlighting(bool useHighlighting) {
 			return useHighlighting;
 		}
-		public override Color CetColorWithTransparency(Color backColor, Color forwardColor) {
+		public override Color GetColorWithTransparency(Color backColor, Color forwardColor) {
 			return forwardColor;
 		}
 	}
@@ -32,7 +32,7 @@ namespace DevExpress.XtraTreeMap.Native {
 		public override bool GetUseHighlighting(bool useHighlighting) {
 			return true;
 		}
-		public override Color CetColorWithTransparency(Color backColor, Color forwardColor) {
+		public override Color GetColorWithTransparency(Color backColor, Color forwardColor) {
 			return GraphicUtils.ApplyTransparency(backColor, forwardColor);
 		}
 	}

@@ -120,7 +120,7 @@ namespace DevExpress.XtraTreeMap.Native {
 		/// blended with the fill.
 		/// </summary>
 		void RenderItemBorder(TreeMapItemViewData viewData) {
-			renderer.DrawRectangle(viewData.GetBorderBounds(), behavior.RenderStrategy.CetColorWithTransparency(viewData.ActualFill, viewData.BorderColor), viewData.BorderThickness.Top);
+			renderer.DrawRectangle(viewData.GetBorderBounds(), behavior.RenderStrategy.GetColorWithTransparency(viewData.ActualFill, viewData.BorderColor), viewData.BorderThickness.Top);
 		}
 		void RenderItems(ViewDataCollection items) {
 			foreach(TreeMapItemViewData item in items) {
@@ -159,9 +159,9 @@ namespace DevExpress.XtraTreeMap.Native {
 			// Selection takes precedence over highlight, so at most one hatch is drawn.
 			if(useHighlighting) {
 				if(itemViewData.IsSelected) {
-					RenderHatchRectangle(itemViewData.RoundedBounds, appearance.SelectedItemHatch.HatchStyle, behavior.RenderStrategy.CetColorWithTransparency(itemViewData.ActualFill, appearance.SelectedItemHatch.HatchColor));
+					RenderHatchRectangle(itemViewData.RoundedBounds, appearance.SelectedItemHatch.HatchStyle, behavior.RenderStrategy.GetColorWithTransparency(itemViewData.ActualFill, appearance.SelectedItemHatch.HatchColor));
 				} else if(itemViewData.IsHighlighted) {
-					RenderHatchRectangle(itemViewData.RoundedBounds, appearance.HighlightedItemHatch.HatchStyle, behavior.RenderStrategy.CetColorWithTransparency(itemViewData.ActualFill, appearance.HighlightedItemHatch.HatchColor));
+					RenderHatchRectangle(itemViewData.RoundedBounds, appearance.HighlightedItemHatch.HatchStyle, behavior.RenderStrategy.GetColorWithTransparency(itemViewData.ActualFill, appearance.HighlightedItemHatch.HatchColor));
 				}
 			}
 			if(itemViewData.BorderVisibility)

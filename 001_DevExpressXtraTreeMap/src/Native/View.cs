@@ -329,8 +329,8 @@ namespace DevExpress.XtraTreeMap.Native {
 			IAppearanceProvider appearance = sunburst;
 			HierarchicalChartHatchBrush hatch = !useHighlighting ? null : viewData.IsSelected ? appearance.SelectedItemHatch : viewData.IsHighlighted ? appearance.HighlightedItemHatch : null;
 			if(hatch != null)
-				renderer.FillSector(viewData.Center, hole, radius, start, sweep, hatch.HatchStyle, behavior.RenderStrategy.CetColorWithTransparency(viewData.ActualFill, hatch.HatchColor));
-			renderer.DrawSector(viewData.Center, hole, radius, start, sweep, behavior.RenderStrategy.CetColorWithTransparency(viewData.ActualFill, viewData.BorderColor), 1);
+				renderer.FillSector(viewData.Center, hole, radius, start, sweep, hatch.HatchStyle, behavior.RenderStrategy.GetColorWithTransparency(viewData.ActualFill, hatch.HatchColor));
+			renderer.DrawSector(viewData.Center, hole, radius, start, sweep, behavior.RenderStrategy.GetColorWithTransparency(viewData.ActualFill, viewData.BorderColor), 1);
 			if(viewData.CanRenderLabel && !string.IsNullOrEmpty(viewData.Label))
 				using(NativeFont font = new NativeFont(viewData.Font))
 					renderer.DrawText(viewData.Label, viewData.TextColor, viewData.TextGlowColor, font, viewData.LabelBounds, StringAlignment.Center, StringAlignment.Center, TreeMapItemViewData.DefaultStrokeSize);
