@@ -174,7 +174,7 @@ namespace DevExpress.XtraTreeMap.Native {
 			string text = TextPaintHelper.CreateText(itemViewData);
 			if(!string.IsNullOrEmpty(text))
 				renderer.DrawText(text, itemViewData.TextColor, itemViewData.GlowTextColor, font, itemViewData.LabelBounds,
-				  itemViewData.LabelAlignment, itemViewData.LabelVerticalAlignment, 2.8f);
+				  itemViewData.LabelAlignment, itemViewData.LabelVerticalAlignment, TreeMapItemViewData.DefaultStrokeSize);
 		}
 		void RenderHatchRectangle(RectangleF bounds, System.Drawing.Drawing2D.HatchStyle hatchStyle, Color color) {
 			renderer.FillRectangle(bounds, hatchStyle, color);

@@ -281,7 +281,7 @@ namespace DevExpress.XtraTreeMap.Native {
                 return false;
             double angle = MathUtils.Radian2Degree(Math.Acos(dx / length));
             if (dy < 0)
-                angle = 360 - angle;
+                angle = DoublePi - angle;
             double endAngle = StartAngle + SweepAngle;
             bool isBelongsDiapason = endAngle <= DoublePi ? angle >= StartAngle && angle <= endAngle : angle >= StartAngle || angle <= endAngle % DoublePi;
             if (isBelongsDiapason) {
