@@ -201,10 +201,9 @@ namespace DevExpress.XtraTreeMap.Native {
 		double CoerceMinMax(double value) {
 			double minValue = 0.0;
 			double maxValue = 1.0;
-			double val = (double)value;
-			if (val > maxValue)
+			if (value > maxValue)
 				return maxValue;
-			if (val < minValue)
+			if (value < minValue)
 				return minValue;
 			else
 				return value;

@@ -17,8 +17,7 @@ namespace DevExpress.XtraTreeMap.Native {
 		}
 		protected override bool OnClear() {
 			foreach (T item in this) {
-				HierarchicalDataMapping mapping = item;
-				((INotifyPropertyChanged)mapping).PropertyChanged -= ValuePropertyChanged;
+				((INotifyPropertyChanged)item).PropertyChanged -= ValuePropertyChanged;
 			}
 			return base.OnClear();
 		}
