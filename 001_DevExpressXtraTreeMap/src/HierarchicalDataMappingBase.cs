@@ -104,9 +104,9 @@ namespace DevExpress.XtraTreeMap {
 			}
 		}
 	}
-	[TypeConverter(typeof(SunburstHierarchicalDataMapping.TreeMapHierarchicalDataMappingConverter))]
+	[TypeConverter(typeof(SunburstHierarchicalDataMapping.SunburstHierarchicalDataMappingConverter))]
 	public class SunburstHierarchicalDataMapping : HierarchicalDataMapping {
-		internal class TreeMapHierarchicalDataMappingConverter : TypeConverter {
+		internal class SunburstHierarchicalDataMappingConverter : TypeConverter {
 			public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) {
 				return destinationType == typeof(InstanceDescriptor) || base.CanConvertTo(context, destinationType);
 			}

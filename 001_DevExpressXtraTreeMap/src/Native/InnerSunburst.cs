@@ -137,22 +137,22 @@ namespace DevExpress.XtraTreeMap.Native {
 			Owner = viewController;
 		}
 
-		void AssignDataAdapter(InnerSunburst treeMap) {
-			if (treeMap.DataAdapter != null) {
+		void AssignDataAdapter(InnerSunburst sunburst) {
+			if (sunburst.DataAdapter != null) {
 				Type dataAdapterType = DataAdapter == null ? null : DataAdapter.GetType();
-				Type treeMapDataAdapterType = treeMap.DataAdapter.GetType();
-				if (dataAdapterType != treeMapDataAdapterType)
-					DataAdapter = (SunburstDataAdapterBase)Activator.CreateInstance(treeMapDataAdapterType);
-				((SunburstElement)DataAdapter).Assign(treeMap.DataAdapter as SunburstElement);
+				Type sunburstDataAdapterType = sunburst.DataAdapter.GetType();
+				if (dataAdapterType != sunburstDataAdapterType)
+					DataAdapter = (SunburstDataAdapterBase)Activator.CreateInstance(sunburstDataAdapterType);
+				((SunburstElement)DataAdapter).Assign(sunburst.DataAdapter as SunburstElement);
 			}
 		}
-		void AssignColorizer(InnerSunburst treeMap) {
-			if (treeMap.Colorizer != null) {
+		void AssignColorizer(InnerSunburst sunburst) {
+			if (sunburst.Colorizer != null) {
 				Type colorizerType = Colorizer == null ? null : Colorizer.GetType();
-				Type treeMapColorizerType = treeMap.Colorizer.GetType();
-				if (colorizerType != treeMapColorizerType)
-					Colorizer = (ISunburstColorizer)Activator.CreateInstance(treeMapColorizerType);
-				((SunburstElement)Colorizer).Assign(treeMap.Colorizer as SunburstElement);
+				Type sunburstColorizerType = sunburst.Colorizer.GetType();
+				if (colorizerType != sunburstColorizerType)
+					Colorizer = (ISunburstColorizer)Activator.CreateInstance(sunburstColorizerType);
+				((SunburstElement)Colorizer).Assign(sunburst.Colorizer as SunburstElement);
 			}
 		}
 

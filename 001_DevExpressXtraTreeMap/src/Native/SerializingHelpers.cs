@@ -209,8 +209,8 @@ namespace DevExpress.XtraTreeMap.Native {
 				if(isEmptyElement) return info;
 				// Reads children until the closing tag, then steps past it.
 				do {
-					XtraPropertyInfo t = ReadInfo(tr, skipZeroDepth);
-					if(t != null) info.ChildProperties.Add(t);
+					XtraPropertyInfo child = ReadInfo(tr, skipZeroDepth);
+					if(child != null) info.ChildProperties.Add(child);
 				} while(tr.NodeType != XmlNodeType.EndElement);
 				tr.Read();
 				return info;

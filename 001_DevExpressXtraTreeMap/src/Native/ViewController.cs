@@ -312,16 +312,16 @@ namespace DevExpress.XtraTreeMap.Native {
         }
         RectangleF CalculateLabelBounds(SizeF characterSize) {
             double angle = MathUtils.Degree2Radian(LabelAngle);
-            float holeRadius = HoleRadius + (Radius - HoleRadius) / 2;
+            float labelRadius = HoleRadius + (Radius - HoleRadius) / 2;
             if (SweepAngle - StartAngle < 90) {
-                float width = Math.Max(holeRadius - (characterSize.Width * label.Length) / 2.0f, HoleRadius) * Math.Abs((float)Math.Tan(angle - MathUtils.Degree2Radian(StartAngle))) * 2;
+                float width = Math.Max(labelRadius - (characterSize.Width * label.Length) / 2.0f, HoleRadius) * Math.Abs((float)Math.Tan(angle - MathUtils.Degree2Radian(StartAngle))) * 2;
                 if (width < characterSize.Height * 0.7f)
                     return RectangleF.Empty;
             }
             float actualWidth = Radius - HoleRadius;
-            float x = holeRadius * (float)Math.Cos(angle);
+            float x = labelRadius * (float)Math.Cos(angle);
             float actualX = Center.X + x - actualWidth / 2.0f;
-            float y = holeRadius * (float)Math.Sin(angle);
+            float y = labelRadius * (float)Math.Sin(angle);
             float actualY = Center.Y + y - characterSize.Height / 2.0f;
             return new RectangleF(actualX, actualY, actualWidth, characterSize.Height);
         }
