@@ -104,11 +104,11 @@ namespace DevExpress.XtraCharts.Native {
 							continue;
 						if (names.Contains(additionalValueName))
 							continue;
-						object value1;
-						if (!BindingHelperCore.TryGetValue(point.DataContext, point.Tag, additionalValueName, series.Series, out value1))
+						object additionalValue;
+						if (!BindingHelperCore.TryGetValue(point.DataContext, point.Tag, additionalValueName, series.Series, out additionalValue))
 							continue;
 						additionalValues.Add(additionalValueName);
-						additionalValues.Add(value1);
+						additionalValues.Add(additionalValue);
 						names.Add(additionalValueName);
 					}
 					SerializeProperty(builder, "acv", additionalValues, true);

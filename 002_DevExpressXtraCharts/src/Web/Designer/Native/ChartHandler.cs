@@ -37,7 +37,7 @@ namespace DevExpress.XtraCharts.Web.Designer.Native {
             if (request["actionKey"] == "chart") {
                 string decodeChart = HttpUtility.UrlDecode(request["arg"]);
                 byte[] byteChart = Encoding.UTF8.GetBytes(decodeChart);
-                ChartLayout frontChart = new ChartLayout();
+                ChartLayout frontChart;
                 DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(ChartLayout));
                 using(XmlDictionaryReader reader = JsonReaderWriterFactory.CreateJsonReader(byteChart, 0, byteChart.Length, Encoding.UTF8, XmlDictionaryReaderQuotas.Max, null)) {
                     frontChart = (ChartLayout)serializer.ReadObject(reader, false);
