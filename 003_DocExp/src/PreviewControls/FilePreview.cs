@@ -71,24 +71,19 @@ namespace DocExp.PreviewControls
                     switch (_fileType)
                     {
                         case (FileTypes.msWord):
-                            WordPreview wPrev = new WordPreview();
-                            previewType = wPrev.GetType();
+                            previewType = typeof(WordPreview);
                             break;
                         case (FileTypes.msExcel):
-                            ExcelPreview ePrev = new ExcelPreview();
-                            previewType = ePrev.GetType();
+                            previewType = typeof(ExcelPreview);
                             break;
                         case (FileTypes.msPpt):
-                            PowerPointPreview pptPrev = new PowerPointPreview();
-                            previewType = pptPrev.GetType();
+                            previewType = typeof(PowerPointPreview);
                             break;
                         case (FileTypes.html):
-                            HtmlPreview htmlPrev = new HtmlPreview();
-                            previewType = htmlPrev.GetType();
+                            previewType = typeof(HtmlPreview);
                             break;
                         case (FileTypes.image):
-                            ImagePreview imgPrev = new ImagePreview();
-                            previewType = imgPrev.GetType();
+                            previewType = typeof(ImagePreview);
                             break;
                         case (FileTypes.text):
                             TextPreview txtPrev = new TextPreview();
@@ -97,8 +92,7 @@ namespace DocExp.PreviewControls
                             txtPrev.Preview(this._filePath);
                             break;
                         case (FileTypes.other):
-                            TextPreview defPrev = new TextPreview();
-                            previewType = defPrev.GetType();
+                            previewType = typeof(TextPreview);
                             break;
                         default:
                             targetControl.Controls.Add(NoPreview());
