@@ -192,12 +192,12 @@ namespace DocExp
         public static FileTypes GetFileType(string fileName)
         {
             List<String> lstFileName = new List<string>(fileName.Split('.'));
-            int fileIndex = lstFileName.Count - 1;
+            int extensionIndex = lstFileName.Count - 1;
 
-            List<String> exceptions = new List<string>(Enum.GetNames(typeof(FileType.AllowedFileExtensions)));
-            if (exceptions.Contains(lstFileName[fileIndex].ToLower()))
+            List<String> allowedExtensions = new List<string>(Enum.GetNames(typeof(FileType.AllowedFileExtensions)));
+            if (allowedExtensions.Contains(lstFileName[extensionIndex].ToLower()))
             {
-                switch ((AllowedFileExtensions)Enum.Parse(typeof(AllowedFileExtensions), lstFileName[fileIndex].ToLower()))
+                switch ((AllowedFileExtensions)Enum.Parse(typeof(AllowedFileExtensions), lstFileName[extensionIndex].ToLower()))
                 {
                     case AllowedFileExtensions.xls:
                         return FileTypes.msExcel;

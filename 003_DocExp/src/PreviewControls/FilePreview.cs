@@ -9,7 +9,7 @@ namespace DocExp.PreviewControls
     public class FilePreview : Component
     {
         string _filePath;
-        GroupTypes _groupTypes;
+        GroupTypes _groupType;
 
         public FilePreview()
         {
@@ -38,11 +38,11 @@ namespace DocExp.PreviewControls
         {
             get
             {
-                return this._groupTypes;
+                return this._groupType;
             }
             set
             {
-                this._groupTypes = value;
+                this._groupType = value;
             }
         }
 
